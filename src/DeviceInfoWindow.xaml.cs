@@ -2,8 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Conet.Devices;
-using Conet.Protocols;
-using Conet.DeviceFramesData;
 using SF_C20.Properties;
 
 namespace SF_C20

@@ -309,7 +309,7 @@ namespace SF_C20
             {
                 if (logic.ControlUnit[0].Input[i])
                 {
-                    if (logic.InputUnit[i].Control == InputUnit.ControlTypes.In1 ||
+                    if (logic.InputUnit[i].Control == InputUnit.ControlTypes._2NC ||
                        logic.InputUnit[i].Control == InputUnit.ControlTypes._1NO_1NC ||
                        logic.InputUnit[i].Control == InputUnit.ControlTypes.PNP_Same ||
                        logic.InputUnit[i].Control == InputUnit.ControlTypes.PNP_Deff)

@@ -69,7 +69,6 @@ namespace SF_C20
         private UserLogicViewer ulv = new UserLogicViewer();
         private UserLogic ul = new UserLogic();
         private LogicChecker lc = new LogicChecker();
-        private Test test = new Test();
         private string saveFilePath = string.Empty;
         private string openFileName = DEFAULT_WINDOW_TITLE;
         private MessageBoxResult mbr = MessageBoxResult.No;

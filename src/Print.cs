@@ -427,6 +427,17 @@ namespace SF_C20
                     };
                     
                 }
+                else if (child is InputControl_PNP_One_View)
+                {
+                    InputControl_PNP_One_View r1 = (InputControl_PNP_One_View)(child as InputControl_PNP_One_View);
+                    element = new InputControl_PNP_One_View
+                    {
+                        Margin = r1.Margin,
+                        HorizontalAlignment = r1.HorizontalAlignment,
+                        VerticalAlignment = r1.VerticalAlignment,
+                        Visibility = r1.Visibility
+                    };
+                }
                 else if (child is InputControl_ConnectionLess)
                 {
                     InputControl_ConnectionLess r1 = (InputControl_ConnectionLess)(child as InputControl_ConnectionLess);

@@ -488,7 +488,7 @@ namespace SF_C20
         {
 
             //リセット1
-            if (editLogic.Interlock1 == UserLogic.InterLocks1.AutoReset
+            if (editLogic.Interlock1 == UserLogic.InterLocks1.AllReset_Manual
                 && editLogic.ResetUnit[0].Select)
             {
                 // AutoReset on interlock 1 checks the sources of both outputs and gives the one
@@ -508,7 +508,7 @@ namespace SF_C20
                 editLogic.ResetUnit[0].Output = ResetCheck(editLogic, 0, false);
             }
             //リセット2
-            if (editLogic.Interlock2 == UserLogic.InterLocks2.AutoReset
+            if (editLogic.Interlock2 == UserLogic.InterLocks2.AllReset_Auto
                 && editLogic.ResetUnit[1].Select)
             {
                 // Interlock 2 is evaluated after interlock 1. When its AutoReset is selected, it
@@ -991,7 +991,7 @@ namespace SF_C20
                         {
                             if (hl[0] && !hl[1])
                             {
-                                if (editLogic.ParallelMuting.MutingInputCondition == Muting.MutingInputConditions.AND ||
+                                if (editLogic.ParallelMuting.MutingInputCondition == Muting.MutingInputConditions.NoPriority ||
                                     editLogic.ParallelMuting.MutingInputCondition == Muting.MutingInputConditions.A_D)
                                 {
                                     pallarelMutingStatus = PallarelMutingStatus.AD過程;
@@ -1007,7 +1007,7 @@ namespace SF_C20
                         {
                             if (!hl[0] && hl[1])
                             {
-                                if (editLogic.ParallelMuting.MutingInputCondition == Muting.MutingInputConditions.AND ||
+                                if (editLogic.ParallelMuting.MutingInputCondition == Muting.MutingInputConditions.NoPriority ||
                                     editLogic.ParallelMuting.MutingInputCondition == Muting.MutingInputConditions.B_C)
                                 {
                                     pallarelMutingStatus = PallarelMutingStatus.BC過程;
@@ -1271,7 +1271,7 @@ namespace SF_C20
                         {
                             if (hl1[0] && !hl1[1] && !hl2[0] && !hl2[1])
                             {
-                                if (editLogic.SeqMuting.MutingInputCondition == Muting.MutingInputConditions.AND ||
+                                if (editLogic.SeqMuting.MutingInputCondition == Muting.MutingInputConditions.NoPriority ||
                                     editLogic.SeqMuting.MutingInputCondition == Muting.MutingInputConditions.A_D)
                                 {
                                     sequentialMutingStatus = SequentialMutingStatus.AD過程;
@@ -1283,7 +1283,7 @@ namespace SF_C20
                         {
                             if (!hl1[0] && !hl1[1] && !hl2[0] && hl2[1])
                             {
-                                if (editLogic.SeqMuting.MutingInputCondition == Muting.MutingInputConditions.AND ||
+                                if (editLogic.SeqMuting.MutingInputCondition == Muting.MutingInputConditions.NoPriority ||
                                     editLogic.SeqMuting.MutingInputCondition == Muting.MutingInputConditions.B_C)
                                 {
                                     sequentialMutingStatus = SequentialMutingStatus.BC過程;

@@ -839,7 +839,7 @@ namespace SF_C20
             // in seconds even when the active muting is sequential.
             if (editLogic.MutingExitFlag && exitTime.IsEnabled != true)
             {
-                exitTime.Interval = TimeSpan.FromSeconds(editLogic.ParallelMuting.MutingExitTime);
+                exitTime.Interval = TimeSpan.FromSeconds((double)editLogic.ParallelMuting.MutingExitTime);
                 // The Tick handler is added again on every start. Because Stop does not remove
                 // handlers, after several starts ExitTimer_Tick runs once per subscription on each
                 // tick.

@@ -178,8 +178,8 @@ namespace SF_C20
                 // In simulation mode the reset input is toggled only when an interlock mode is
                 // set, or when the reset unit itself is selected. Otherwise the click is ignored.
                 // When not simulating, the click opens the settings for input unit 3.
-                if (editLogic.Interlock1 != UserLogic.InterLocks1.None
-                    || (editLogic.Interlock1 == UserLogic.InterLocks1.None && editLogic.ResetUnit[0].Select))
+                if (editLogic.Interlock1 != UserLogic.InterLocks1.AllReset_Manual
+                    || (editLogic.Interlock1 == UserLogic.InterLocks1.AllReset_Manual && editLogic.ResetUnit[0].Select))
                 {
                     ReflectSimlationRedult(input_Inter1_2, ref editLogic.ResetUnit[0].Input[0]);
                     return;
@@ -194,8 +194,8 @@ namespace SF_C20
         {
             if (SimlationMode)
             {
-                if (editLogic.Interlock2 != UserLogic.InterLocks2.None
-                    || (editLogic.Interlock2 == UserLogic.InterLocks2.None && editLogic.ResetUnit[1].Select))
+                if (editLogic.Interlock2 != UserLogic.InterLocks2.AllReset_Auto
+                    || (editLogic.Interlock2 == UserLogic.InterLocks2.AllReset_Auto && editLogic.ResetUnit[1].Select))
                 {
                     ReflectSimlationRedult(input_Inter2_2, ref editLogic.ResetUnit[1].Input[0]);
                     return;

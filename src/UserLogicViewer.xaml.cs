@@ -6,6 +6,7 @@ using System.Printing;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using System.Windows.Shapes;
 using System.Windows.Threading;
 using Xceed.Wpf.Toolkit;
 using System.Drawing.Printing;
@@ -107,6 +108,11 @@ namespace SF_C20
         public bool SimlationMode { get; set; }
 
         //ユーザーコントロールが最初に呼ばれる関数
+        /// <summary>
+        /// Builds the screen, then gathers the named parts into arrays. ConnectComponents must run
+        /// before the arrays are filled, because each array slot copies the field's reference at
+        /// that moment; filled earlier, every slot would stay null.
+        /// </summary>
         public UserLogicViewer()
         {
             // Language change to Thread.
@@ -117,6 +123,109 @@ namespace SF_C20
             }
 
             InitializeComponent();
+            ConnectComponents();
+
+            // Two rows of two values each, so StandardTime is always a 2 x 2 table once the
+            // constructor ends.
+            StandardTime[0] = new long[2];
+            StandardTime[1] = new long[2];
+            // Index 0 to 3 matches input_s1 to input_s4, the same order as timeBox and filter
+            // below.
+            inputName = new Label[4];
+            inputName[0] = input_s1;
+            inputName[1] = input_s2;
+            inputName[2] = input_s3;
+            inputName[3] = input_s4;
+            // Each line_x array keeps one slot order: 0 and 1 are the long and short lines of
+            // output 1, 2 and 3 the same for output 2, and 4 to 6 the lines of control 1 to 3.
+            // Code that indexes these arrays relies on that order.
+            line_a = new Path[7];
+            line_a[0] = Output1_LongLineA;
+            line_a[1] = Output1_LineA;
+            line_a[2] = Output2_LongLineA;
+            line_a[3] = Output2_LineA;
+            line_a[4] = control1_LineA;
+            line_a[5] = control2_LineA;
+            line_a[6] = control3_LineA;
+            line_b = new Path[7];
+            line_b[0] = Output1_LongLineB;
+            line_b[1] = Output1_LineB;
+            line_b[2] = Output2_LongLineB;
+            line_b[3] = Output2_LineB;
+            line_b[4] = control1_LineB;
+            line_b[5] = control2_LineB;
+            line_b[6] = control3_LineB;
+            line_c = new Path[7];
+            line_c[0] = Output1_LongLineC;
+            line_c[1] = Output1_LineC;
+            line_c[2] = Output2_LongLineC;
+            line_c[3] = Output2_LineC;
+            line_c[4] = control1_LineC;
+            line_c[5] = control2_LineC;
+            line_c[6] = control3_LineC;
+            line_d = new Path[7];
+            line_d[0] = Output1_LongLineD;
+            line_d[1] = Output1_LineD;
+            line_d[2] = Output2_LongLineD;
+            line_d[3] = Output2_LineD;
+            line_d[4] = control1_LineD;
+            line_d[5] = control2_LineD;
+            line_d[6] = control3_LineD;
+            line_e = new Path[7];
+            line_e[0] = Output1_LongLineE;
+            line_e[1] = Output1_LineE;
+            line_e[2] = Output2_LongLineE;
+            line_e[3] = Output2_LineE;
+            line_e[5] = control2_LineE;
+            line_e[6] = control3_LineE;
+            line_f = new Path[7];
+            line_f[0] = Output1_LongLineF;
+            line_f[1] = Output1_LineF;
+            line_f[2] = Output2_LongLineF;
+            line_f[3] = Output2_LineF;
+            line_f[6] = control3_LineF;
+            line_g = new Path[7];
+            line_g[0] = Output1_LongLineG;
+            line_g[1] = Output1_LineG;
+            line_g[2] = Output2_LongLineG;
+            line_g[3] = Output2_LineG;
+
+            // filter[i] is the rectangle beside FilterButton(i + 1), so index 0 goes with
+            // FilterButton1.
+            filter = new Rectangle[4];
+            filter[0] = FilterRec1;
+            filter[1] = FilterRec2;
+            filter[2] = FilterRec3;
+            filter[3] = FilterRec4;
+
+
+            // Both interlock backups start at 0 on every new screen.
+            interLockBackup1 = 0;
+            interLockBackup2 = 0;
+
+
+
+
+            // These copy the references found by ConnectComponents; they point at the same
+            // rectangles as input_Inter1_1 to input_Inter2_2.
+            recInPut1 = input_Inter1_1;
+            recInPut2 = input_Inter1_2;
+            recInPut3 = input_Inter2_1;
+            recInPut4 = input_Inter2_2;
+
+            // Only the first two input rectangles are gathered here; input_In3 to input_In8 are
+            // reached through their own fields.
+            recIn = new Rectangle[2];
+            recIn[0] = input_In1;
+            recIn[1] = input_In2;
+
+
+            // Same index order as inputName: timeBox[0] is input_time1.
+            timeBox = new DoubleUpDown[4];
+            timeBox[0] = input_time1;
+            timeBox[1] = input_time2;
+            timeBox[2] = input_time3;
+            timeBox[3] = input_time4;
 
             // フリー版対応
             DeviceName = String.Empty;

@@ -291,7 +291,7 @@ namespace SF_C20
                 // The toggle runs only in operation mode, when interlock 1 is configured as NC and
                 // reset unit 0 is not already selected. Clicking an input that is already active
                 // therefore does nothing.
-                if (editLogic.Interlock1 == Conet.SensorType.NC && !editLogic.ResetUnit[0].Select)
+                if (editLogic.Interlock1 == UserLogic.InterLocks1.AllReset_Manual && !editLogic.ResetUnit[0].Select)
                 {
                     // Inputs 1 and 2 are redrawn as a pair. The clicked one takes the highlighted
                     // button and terminal colours, and the other is put back to the inactive
@@ -321,7 +321,7 @@ namespace SF_C20
             if (SimlationMode)
             {
                 // This uses the same rules as input 1, with the selection check on reset unit 1.
-                if (editLogic.Interlock1 == Conet.SensorType.NC && !editLogic.ResetUnit[1].Select)
+                if (editLogic.Interlock1 == UserLogic.InterLocks1.AllReset_Manual && !editLogic.ResetUnit[1].Select)
                 {
                     this.ChangeRecColor(this.InterLock2Button, this.modeChangeOnButtonColor, this.InterLock2Title, this.modeChangeOnForeColor);
                     this.input_Inter2_2.Fill = this.simlationOffTerminalColor;

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace SF_C20
+{
+    public partial class InputControl_Muting_Deff_View : UserControl
+    {
+        public InputControl_Muting_Deff_View()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,91 @@
+using System.IO;
+using System.Runtime.Serialization;
+using Xunit;
+
+namespace SF_C20.Tests
+{
+    /// <summary>Save and Open, Error Check and simulation, as MainWindow and the viewer call them.</summary>
+    public class LogicJobTests
+    {
+        private static string SaveAsMainWindowDoes(UserLogic logic)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".sfc");
+            var serializer = new DataContractSerializer(typeof(UserLogic));
+            using (var fs = new FileStream(path, FileMode.Create))
+            {
+                logic.UpdateHashCode();
+                serializer.WriteObject(fs, logic);
+            }
+            return path;
+        }
+
+        private static UserLogic Read(string path)
+        {
+            using (var fs = new FileStream(path, FileMode.Open))
+            {
+                return (UserLogic)new DataContractSerializer(typeof(UserLogic)).ReadObject(fs);
+            }
+        }
+
+        [Fact]
+        public void SavedLogicOpensWithItsHashAndAHandEditIsRejected()
+        {
+            var logic = TestSetup.AndOfTwoInputs();
+            logic.InputUnit[0].SafetyInputDiscrepancyTime = 2.5;
+            string path = SaveAsMainWindowDoes(logic);
+
+            var opened = Read(path);
+            Assert.True(opened.ValidHashCode(path));
+            Assert.Equal(InputUnit.ControlTypes._2NC, opened.InputUnit[1].Control);
+            Assert.Equal(2.5, opened.InputUnit[0].SafetyInputDiscrepancyTime);
+            Assert.True(opened.OutputUnit[1].Input[4]);
+
+            File.WriteAllText(path, File.ReadAllText(path).Replace("<SafetyInputDiscrepancyTime>2.5<", "<SafetyInputDiscrepancyTime>3.5<"));
+            Assert.False(Read(path).ValidHashCode(path));
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void ErrorCheckPassesAValidLogicAndNamesTheFaultOfAnother()
+        {
+            var checker = new LogicChecker();
+            var logic = TestSetup.AndOfTwoInputs();
+            Assert.Equal(string.Empty, checker.LogicErrorCheck(logic));
+
+            // An AND with a single input: control unit 0, wrong input count.
+            logic.ControlUnit[0].Input[1] = false;
+            Assert.Equal("09,", checker.LogicErrorCheck(logic));
+        }
+
+        [Fact]
+        public void AndOfTwoDualChannelInputsDrivesBothOutputsAfterAManualReset()
+        {
+            var logic = TestSetup.AndOfTwoInputs();
+            var sim = new Simulation();
+            sim.simulate(logic);
+
+            // One channel at a time, as the viewer changes them.
+            foreach (var (unit, channel) in new[] { (0, 0), (0, 1), (1, 0), (1, 1) })
+            {
+                logic.InputUnit[unit].Input[channel] = true;
+                sim.simulate(logic);
+            }
+            Assert.True(logic.ControlUnit[0].Output);
+            Assert.False(logic.OutputUnit[0].Output[0]);
+            Assert.True(logic.ResetFlag);
+
+            // The reset is a press and release.
+            logic.ResetUnit[0].Input[0] = true;
+            sim.simulate(logic);
+            logic.ResetUnit[0].Input[0] = false;
+            sim.simulate(logic);
+            Assert.True(logic.OutputUnit[0].Output[0] && logic.OutputUnit[0].Output[1]);
+            Assert.True(logic.OutputUnit[1].Output[0] && logic.OutputUnit[1].Output[1]);
+
+            // A channel opening drops both outputs.
+            logic.InputUnit[1].Input[0] = false;
+            sim.simulate(logic);
+            Assert.False(logic.OutputUnit[0].Output[0] || logic.OutputUnit[1].Output[0]);
+        }
+    }
+}
