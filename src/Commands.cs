@@ -1430,7 +1430,7 @@ namespace SF_C20
             // 顧客
             short strConter222 = 224;
             byte[] cd = new byte[2];
-            byte[] ld = new byte[8];
+            byte[] ld = new byte[20];
             cd[0] = bytes[byteCounter++];
             cd[1] = bytes[byteCounter++];
             //制御論理名の設定

@@ -131,6 +131,8 @@ namespace SF_C20
                 do
                 {
                     count++;
+                    sendFirstCommand[5] = 1;
+                    sendFirstCommand = CdcConnector.MakeCrc16(sendFirstCommand);
 
                     Write(sendFirstCommand);
                     Write(sendSecondCommand);
@@ -217,6 +219,8 @@ namespace SF_C20
                 do
                 {
                     count++;
+                    sendCommand[5] = 1;
+                    sendCommand = CdcConnector.MakeCrc16(sendCommand);
                     Write(sendCommand);
                     rcvCommand = Read();
 
@@ -286,6 +290,8 @@ namespace SF_C20
                 do
                 {
                     count++;
+                    sendCommand[5] = 1;
+                    sendCommand = CdcConnector.MakeCrc16(sendCommand);
                     Write(sendCommand);
                     rcvCommand = Read();
 
@@ -403,6 +409,7 @@ namespace SF_C20
             // and returns null.
             for (int i = 0; i < 5; i++)
             {
+                nomalEnd = false;
                 rcvData = GetSettingHistoryCommonFunction(tm[i], ref nomalEnd);
                 if (nomalEnd)
                 {
@@ -539,7 +546,7 @@ namespace SF_C20
             
             for(int i=0; i<5;i++)
             {
-                
+                nomalEnd = false;
                 rcvData2 = GetDataCommonFunction(tm[i], ref nomalEnd);
 
                 if (nomalEnd)
