@@ -529,11 +529,11 @@ namespace SF_C20
             {
                 if (ks.Count == 0)
                 {
-                    // Writes inputCnt rather than the input index. For example, 2 selected inputs
-                    // and no key select give "02,02,".
-                    for (int i = 0; i < inputCnt; i++)
+                    // Every selected input is reported by its index. For example, inputs 0 and 2
+                    // selected and no key select give "00,02,".
+                    for (int i = 0; i < 4; i++)
                     {
-                        ret = ret + "0" + inputCnt.ToString() + ",";
+                        if (logic.ControlUnit[0].Input[i]) { ret = ret + "0" + i.ToString() + ","; }
                     }
                 }
                 else

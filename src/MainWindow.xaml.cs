@@ -670,6 +670,7 @@ namespace SF_C20
         private void OpenLogic()
         {
             string fileName = string.Empty;
+            string filePath = string.Empty;
 
             try
             {
@@ -689,12 +690,12 @@ namespace SF_C20
                         return;
                     }
 
-                    this.saveFilePath = ofd.FileName;
+                    filePath = ofd.FileName;
                     fileName = ofd.SafeFileName;
                 }
                 else
                 {
-                    this.saveFilePath = fileData;
+                    filePath = fileData;
                     fileName = Path.GetFileName(fileData);
                 }
 
@@ -702,15 +703,15 @@ namespace SF_C20
 
                 // This stream is not closed if ReadObject throws; such a failure is reported
                 // through the catch below like any other open error.
-                FileStream fs = new FileStream(this.saveFilePath, FileMode.Open);
+                FileStream fs = new FileStream(filePath, FileMode.Open);
                 var tmpUl = (UserLogic)ds.ReadObject(fs);
 
                 fs.Close();
 
                 // Files whose stored hash does not validate are rejected through the throw and the
-                // generic error message. saveFilePath has already been set to the rejected file,
-                // so a later Save writes to that path.
-                if (tmpUl.ValidHashCode(this.saveFilePath))
+                // generic error message. saveFilePath is set only for an accepted file, so a later
+                // Save never writes to a rejected one.
+                if (tmpUl.ValidHashCode(filePath))
                 {
                     var fvi = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);
                     //バージョンの比較
@@ -718,6 +719,7 @@ namespace SF_C20
                         this.Dif_FileVersion(tmpUl);
 
                     this.ul = tmpUl;
+                    this.saveFilePath = filePath;
                     this.openFileName = fileName;
                     this.ulv.ClearHighlighting();
                     this.ulv.SetUserLogic(this.ul);

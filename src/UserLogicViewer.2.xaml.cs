@@ -227,10 +227,8 @@ namespace SF_C20
             MMaxValidTime.Text = Properties.Resources.MS_MaxValidTime + "：" + logic.SeqMuting.MutingSensorMaxValidTime + Properties.Resources.COMMON_Second;
             OMaxValidTime.Text = Properties.Resources.MS_MaxValidTime + "：" + logic.SeqMuting.OverrideMaxValidTime + Properties.Resources.COMMON_Second;
 
-            // This switch reads editLogic, not the logic parameter, so the text follows editLogic
-            // even when another logic is passed. If the condition matches none of the cases, the
-            // previous text stays.
-            switch (editLogic.SeqMuting.MutingInputCondition)
+            // If the condition matches none of the cases, the previous text stays.
+            switch (logic.SeqMuting.MutingInputCondition)
             {
 
                 case Muting.MutingInputConditions.NoPriority:
@@ -259,9 +257,8 @@ namespace SF_C20
             parallelLeaveTime.Text = Properties.Resources.MS_ExitTime + ":" +
                             logic.ParallelMuting.MutingExitTime.ToString("0.0") + Properties.Resources.COMMON_Second;
 
-            // This switch also reads editLogic, not the logic parameter. If the condition matches
-            // none of the cases, the previous text stays.
-            switch (editLogic.ParallelMuting.MutingInputCondition)
+            // If the condition matches none of the cases, the previous text stays.
+            switch (logic.ParallelMuting.MutingInputCondition)
             {
 
                 case Muting.MutingInputConditions.NoPriority:

@@ -254,9 +254,7 @@ namespace SF_C20
                 {
                     if (defferenceData[i] == "1")
                     {
-                        // Indexes with no matching case, and case 56, change nothing. auxOutput5
-                        // therefore never gets a difference highlight, although ClearHighlighting
-                        // resets it.
+                        // Indexes with no matching case change nothing.
                         ViewDefferenceArea(i);
                     }
                 }
@@ -743,6 +741,7 @@ namespace SF_C20
                     break;
 
                 case 56:
+                    auxOutput5.Background = logicDifferenceColor;
                     break;
 
                 case 57:

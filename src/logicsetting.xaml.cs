@@ -60,8 +60,8 @@ namespace SF_C20
             }
 
             // The combined value is the one character (a space when left empty, since Check_Logic
-            // replaces empty with " ") followed by logicValue2, which is collapsed and never
-            // filled here, so Logic normally has length 1.
+            // replaces empty with " ") followed by logicValue2, the collapsed box that holds the
+            // rest of the Logic loaded in Window_Loaded.
             Logic = logicValue1.Text + logicValue2.Text;
             Comment = comment.Text;
 
@@ -100,6 +100,9 @@ namespace SF_C20
                     logicValue1.Text = val;
                 }
             }
+
+            // The rest of Logic stays in the hidden box, so OK stores it back whole.
+            logicValue2.Text = Logic.Substring(1);
 
             // コメント
             comment.Text = Comment;

@@ -58,6 +58,20 @@ namespace SF_C20.Tests
         }
 
         [Fact]
+        public void InputSelectWithoutAKeySelectNamesEachSelectedInput()
+        {
+            var logic = TestSetup.AndOfTwoInputs();
+            logic.ControlUnit[0].Control = ControlUnit.ControlTypes.InputSelect;
+            logic.ControlUnit[0].Input[1] = false;
+            logic.ControlUnit[0].Input[2] = true;
+            logic.InputUnit[2].Control = InputUnit.ControlTypes._2NC;
+            Assert.Equal("00,02,", new LogicChecker().LogicErrorCheck(logic));
+
+            logic.InputUnit[2].Control = InputUnit.ControlTypes.KeySelect;
+            Assert.Equal(string.Empty, new LogicChecker().LogicErrorCheck(logic));
+        }
+
+        [Fact]
         public void AndOfTwoDualChannelInputsDrivesBothOutputsAfterAManualReset()
         {
             var logic = TestSetup.AndOfTwoInputs();
