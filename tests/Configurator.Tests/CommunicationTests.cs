@@ -59,7 +59,7 @@ namespace SF_C20.Tests
             logic.ParallelMuting.OverrideMaxValidTime = 30;
             logic.ParallelMuting.MutingInputCondition = Muting.MutingInputConditions.A_D;
             logic.ParallelMuting.MutingExitTime = 1.5m;
-            logic.LogicComment = "Press line 12 cell 4";
+            logic.LogicComment = "PressLine12Cell4Zone";
             logic.LogicCustomer = "B0";
 
             Assert.Equal(Communication.ErrorTypes.Ok, device.Run(c => c.SendUserLogic(logic)).ErrorType);

@@ -1,0 +1,32 @@
+using System.Globalization;
+using SF_C20.Properties;
+using Xunit;
+
+namespace SF_C20.Tests
+{
+    public class LanguageTests
+    {
+        /// <summary>Each language that Help > Language offers resolves MainWindow's strings in that language.</summary>
+        [Theory]
+        [InlineData("ja-JP", "コントローラが見つかりました。")]
+        [InlineData("en-US", "A controller was found.")]
+        [InlineData("zh-CN", "已找到控制器。")]
+        [InlineData("es-ES", "Se ha encontrado un controlador.")]
+        [InlineData("fr-FR", "Un contrôleur a été trouvé.")]
+        [InlineData("it-IT", "È stato trovato un controllore.")]
+        [InlineData("pt-PT", "Foi encontrado um controlador.")]
+        public void MainWindowStringsFollowTheChosenLanguage(string culture, string found)
+        {
+            Resources.Culture = new CultureInfo(culture);
+            try
+            {
+                Assert.Equal(found, Resources.MW_Serch_OK);
+                Assert.EndsWith("|*.sfc", Resources.MW_FileType);
+            }
+            finally
+            {
+                Resources.Culture = null;
+            }
+        }
+    }
+}
