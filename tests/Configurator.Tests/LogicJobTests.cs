@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization;
 using Xunit;
 
@@ -69,6 +70,22 @@ namespace SF_C20.Tests
 
             logic.InputUnit[2].Control = InputUnit.ControlTypes.KeySelect;
             Assert.Equal(string.Empty, new LogicChecker().LogicErrorCheck(logic));
+        }
+
+        [Fact]
+        public void CompareWithTheDeviceFlagsTheChangedAreaOnly()
+        {
+            var device = TestSetup.AndOfTwoInputs();
+            var edited = new UserLogic(device);
+            var checker = new LogicChecker();
+            Assert.StartsWith("0,", checker.LogicDefferenceCheck(edited, device));
+
+            // Auxiliary output 5 is area 56 of the viewer's highlight, the comment area 57.
+            edited.AuxiliarOutput[4] = UserLogic.AuxiliaryOutputs.IN8;
+            edited.LogicComment = "changed";
+            string[] flags = checker.LogicDefferenceCheck(edited, device).Split(',');
+            Assert.Equal("1", flags[0]);
+            Assert.Equal(new[] { 56, 57 }, Enumerable.Range(1, flags.Length - 1).Where(i => flags[i] == "1"));
         }
 
         [Fact]
