@@ -54,11 +54,9 @@ namespace Conet
     {
         public enum BootAppType { DeviceManager }
 
-        public static BootAppType AppType { get; private set; }
-
+        /// <summary>The stand-in has no resources of its own to load.</summary>
         public static void Load(BootAppType appType, string name)
         {
-            AppType = appType;
         }
     }
 }
@@ -71,30 +69,12 @@ namespace Conet.Devices
             string model, string version, DeviceStatus deviceStatus, LeafStatus leafStatus)
         {
             DeviceId = deviceId;
-            GroupId = groupId;
-            Name = name;
             ConnectionInfo = connectionInfo;
-            Model = model;
-            Version = version;
-            DeviceStatus = deviceStatus;
-            LeafStatus = leafStatus;
         }
 
         public DeviceId DeviceId { get; }
 
-        public GroupId GroupId { get; }
-
-        public string Name { get; }
-
         public ConnectionInfo ConnectionInfo { get; }
-
-        public string Model { get; }
-
-        public string Version { get; }
-
-        public DeviceStatus DeviceStatus { get; }
-
-        public LeafStatus LeafStatus { get; }
 
         public Product Product { get; } = new Product();
     }
@@ -108,11 +88,8 @@ namespace Conet.Devices
     {
         public DeviceId(int number, string codeString)
         {
-            Number = number;
             CodeString = codeString;
         }
-
-        public int Number { get; }
 
         public string CodeString { get; }
     }

@@ -10,7 +10,6 @@ using System.Windows.Media;
 using Xceed.Wpf.Toolkit.Primitives;
 
 [assembly: XmlnsDefinition("http://schemas.xceed.com/wpf/xaml/toolkit", "Xceed.Wpf.Toolkit")]
-[assembly: XmlnsDefinition("http://schemas.xceed.com/wpf/xaml/toolkit", "Xceed.Wpf.Toolkit.Primitives")]
 
 namespace Xceed.Wpf.Toolkit
 {
@@ -90,8 +89,6 @@ namespace Xceed.Wpf.Toolkit.Primitives
 
         public T? Minimum { get; set; }
 
-        public T? Maximum { get; set; }
-
         public decimal Increment { get; set; } = 1;
 
         private static void OnValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
@@ -163,10 +160,6 @@ namespace Xceed.Wpf.Toolkit.Primitives
             if (Minimum.HasValue && number < Convert.ToDecimal(Minimum.Value, CultureInfo.InvariantCulture))
             {
                 number = Convert.ToDecimal(Minimum.Value, CultureInfo.InvariantCulture);
-            }
-            if (Maximum.HasValue && number > Convert.ToDecimal(Maximum.Value, CultureInfo.InvariantCulture))
-            {
-                number = Convert.ToDecimal(Maximum.Value, CultureInfo.InvariantCulture);
             }
             return (T)Convert.ChangeType(number, typeof(T), CultureInfo.InvariantCulture);
         }
