@@ -504,7 +504,6 @@ namespace SF_C20
         {
             string ret = string.Empty;
             ArrayList ks = new ArrayList();
-            int inputCnt = 0;
             for (int i = 0; i < 4; i++)
             {
                 if (logic.ControlUnit[0].Input[i])
@@ -520,8 +519,6 @@ namespace SF_C20
                     {
                         ks.Add(i);
                     }
-
-                    inputCnt++;
                 }
             }
 
