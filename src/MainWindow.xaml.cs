@@ -230,8 +230,8 @@ namespace SF_C20
                 // 終了
                 Application.Current.Shutdown(exitCode);
                 // Returning here skips the command bindings and the viewer setup below. Shutdown
-                // does not close this window, so it is never shown, and Window_Loaded, which holds
-                // the interactive argument handling, never runs.
+                // closes this window without showing it, so Window_Closing runs but Window_Loaded,
+                // which holds the interactive argument handling, never runs.
                 return;
             }
             else
@@ -257,8 +257,8 @@ namespace SF_C20
 	    private void Window_Loaded(object sender, RoutedEventArgs e)
 	    {
 	        // Loading first goes through the New path so that ul, the viewer and the title start
-	        // in a known empty state. If DefferenceCheck reports unsaved changes, the save prompt
-	        // appears even before anything has been opened.
+	        // in a known empty state. The viewer already shows an empty logic, so DefferenceCheck
+	        // finds no change and no save prompt appears.
 	        this.MenuItemNewFile_Click(sender, e);
 
             if(Settings.Default.Language == "Auto")

@@ -240,6 +240,9 @@ namespace SF_C20
 
             // This is called after InitializeComponent, so the controls it works on already exist.
             this.AddLostKeyboardFocus();
+
+            // The screen shows the logic it holds from the start, so GetUserLogic reads filled boxes.
+            SetUserLogic(editLogic);
         }
 
         /// <summary>
