@@ -130,6 +130,17 @@ namespace SF_C20
                     }
 
                     var comm = new Communication();
+                    // The muting values are coded by the controller's version, so it is read first,
+                    // as the interactive connect does.
+                    comm.OpenHandle(sfc.ConnectionInfo.VirtualComName);
+                    if (comm.ErrorType == Communication.ErrorTypes.Ok)
+                    {
+                        UserLogic deviceLogic = comm.GetControllerInitialStatus();
+                        if (comm.ErrorType == Communication.ErrorTypes.Ok)
+                            Settings.Default.ProgramVersion = deviceLogic.ProgramVersion;
+                    }
+                    comm.CloseHandle();
+
                     for (int i = 0; i < commandLineargs.Length; i++)
                     {
                         switch (commandLineargs[i])
@@ -188,13 +199,10 @@ namespace SF_C20
                                 continue;
                             case "/bk":
                                 comm.OpenHandle(sfc.ConnectionInfo.VirtualComName);
-                                if (comm.ErrorType == Communication.ErrorTypes.Ok)
-                                    this.ul = comm.GetLatestSettingHistory();
+                                this.ul = comm.ErrorType == Communication.ErrorTypes.Ok ? comm.GetLatestSettingHistory() : null;
                                 comm.CloseHandle();
 
-                                // GetLatestSettingHistory is called only when the port opened.
-                                // Otherwise ul keeps the instance set in the field initializer, so
-                                // this null check covers only a null returned by the device read.
+                                // ul is null when the port did not open or the device read failed.
                                 if (this.ul != null)
                                 {
                                     // The output path is taken only after a successful read, so on
@@ -703,7 +711,7 @@ namespace SF_C20
 
                 // This stream is not closed if ReadObject throws; such a failure is reported
                 // through the catch below like any other open error.
-                FileStream fs = new FileStream(filePath, FileMode.Open);
+                FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read);
                 var tmpUl = (UserLogic)ds.ReadObject(fs);
 
                 fs.Close();

@@ -156,9 +156,8 @@ namespace SF_C20
                             MessageBoxImage.Error);
                         break;
                 }
-                // Runs after any result, Ok or not, so after a failed reset this dialog compares
-                // against "0000" on the next attempt.
-                if (Process == Processing.SettingReset)
+                // Only a reset that succeeded puts the controller back to "0000".
+                if (Process == Processing.SettingReset && comm.ErrorType == Communication.ErrorTypes.Ok)
                 {
                     DevicePassword = "0000";
                 }

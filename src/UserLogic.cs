@@ -398,6 +398,8 @@ namespace SF_C20
             string strlog = string.Empty;
 
             xml.XmlResolver = null;
+            // A comment or customer code of spaces only is part of the hash, so it is kept.
+            xml.PreserveWhitespace = true;
             xml.Load(filePath);
             root = xml.DocumentElement;
             if (root == null)

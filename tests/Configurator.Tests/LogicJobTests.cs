@@ -47,6 +47,16 @@ namespace SF_C20.Tests
         }
 
         [Fact]
+        public void ASavedLogicWhoseCommentIsOnlySpacesOpens()
+        {
+            var logic = TestSetup.AndOfTwoInputs();
+            logic.LogicComment = "  ";
+            string path = SaveAsMainWindowDoes(logic);
+            Assert.True(Read(path).ValidHashCode(path));
+            File.Delete(path);
+        }
+
+        [Fact]
         public void ErrorCheckPassesAValidLogicAndNamesTheFaultOfAnother()
         {
             var checker = new LogicChecker();
