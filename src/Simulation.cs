@@ -491,7 +491,7 @@ namespace SF_C20
             if (editLogic.Interlock1 == UserLogic.InterLocks1.AllReset_Manual
                 && editLogic.ResetUnit[0].Select)
             {
-                // AutoReset on interlock 1 checks the sources of both outputs and gives the one
+                // AllReset_Manual on interlock 1 checks the sources of both outputs and gives the one
                 // result to both reset units.
                 editLogic.ResetUnit[0].Output = ResetCheck(editLogic, 0, true);
                 editLogic.ResetUnit[1].Output = editLogic.ResetUnit[0].Output;
@@ -511,7 +511,7 @@ namespace SF_C20
             if (editLogic.Interlock2 == UserLogic.InterLocks2.AllReset_Auto
                 && editLogic.ResetUnit[1].Select)
             {
-                // Interlock 2 is evaluated after interlock 1. When its AutoReset is selected, it
+                // Interlock 2 is evaluated after interlock 1. When AllReset_Auto is selected, it
                 // overwrites both reset outputs, including what interlock 1 wrote in this call.
                 editLogic.ResetUnit[0].Output = editLogic.ResetUnit[1].Input[0];
                 editLogic.ResetUnit[1].Output = editLogic.ResetUnit[1].Input[0];
@@ -974,7 +974,7 @@ namespace SF_C20
                 beforeState = pallarelMutingStatus;
                 switch (pallarelMutingStatus)
                 {
-                    // Example with MutingInputCondition AND and the PNP output on, one call per
+                    // Example with MutingInputCondition NoPriority and the PNP output on, one call per
                     // (hl[0], hl[1]): (L,L) gives 共通過程, (H,L) gives AD過程, and (H,H) gives ON with
                     // MutingOnFlag set. Starting from (H,L) without a prior (L,L) stays Neutral.
                     case PallarelMutingStatus.Neutral:

@@ -288,7 +288,7 @@ namespace SF_C20
         {
             if (SimlationMode)
             {
-                // The toggle runs only in operation mode, when interlock 1 is configured as NC and
+                // The toggle runs only in operation mode, when interlock 1 is AllReset_Manual and
                 // reset unit 0 is not already selected. Clicking an input that is already active
                 // therefore does nothing.
                 if (editLogic.Interlock1 == UserLogic.InterLocks1.AllReset_Manual && !editLogic.ResetUnit[0].Select)

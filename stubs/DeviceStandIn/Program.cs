@@ -1,8 +1,8 @@
 // Stand-in for the safety controller, which is a device and is not rebuilt. It opens the serial
-// port given as its first argument and answers every telegram of shared/PROTOCOL.md from state it
-// keeps in memory: the running logic and five history slots, the PLC-link setting, the password,
-// the lockout history (the further arguments, newest first), its identity, the live status, a
-// memory image, and the two resets. Framing and CRC come from the program's own CdcConnector.
+// port given as its first argument and answers every telegram of the protocol of
+// src/Communication.cs and src/Commands.cs from state it keeps in memory: the running logic and
+// five history slots, the PLC-link setting, the password, the lockout history (the further
+// arguments, newest first), its identity, the live status, a memory image, and the two resets. Framing and CRC come from the program's own CdcConnector.
 //
 //   dotnet run --project stubs/DeviceStandIn -- PORT [LOCKOUT-CODE ...]
 using System;

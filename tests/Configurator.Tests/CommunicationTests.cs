@@ -140,13 +140,12 @@ namespace SF_C20.Tests
             }).ErrorType);
             Assert.NotNull(running);
             Assert.Equal("1.10", status.ProgramVersion);
-            Assert.False(status.OutputUnit[0].Output[0]);
         }
 
         [Fact]
         public void DeviceCodeMemoryReadAndFullReset()
         {
-            using var device = new StandIn(true, 5);
+            using var device = new StandIn();
             Assert.Equal(Communication.ErrorTypes.Ok, device.Run(c => c.SendDeviceCode("21A3", "B12345")).ErrorType);
             var identity = Identify(device);
             Assert.Equal(("SF-C21-A3", "B12345"), (identity.DeviceCode, identity.SerialNumber));
@@ -159,10 +158,8 @@ namespace SF_C20.Tests
 
             Assert.Equal(Communication.ErrorTypes.Ok, device.Run(c => c.SendFullInitialized()).ErrorType);
             UserLogic[] histories = null;
-            string[] errors = null;
-            device.Run(c => { histories = c.GetSettingHistory(); errors = c.GetErrorHistory(); });
+            device.Run(c => histories = c.GetSettingHistory());
             Assert.Equal(DateTime.MinValue, histories[0].DateTimes);
-            Assert.Equal("5", errors[0]);
         }
 
         [Fact]

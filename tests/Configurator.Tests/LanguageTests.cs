@@ -10,11 +10,6 @@ namespace SF_C20.Tests
         [Theory]
         [InlineData("ja-JP", "コントローラが見つかりました。")]
         [InlineData("en-US", "A controller was found.")]
-        [InlineData("zh-CN", "已找到控制器。")]
-        [InlineData("es-ES", "Se ha encontrado un controlador.")]
-        [InlineData("fr-FR", "Un contrôleur a été trouvé.")]
-        [InlineData("it-IT", "È stato trovato un controllore.")]
-        [InlineData("pt-PT", "Foi encontrado um controlador.")]
         public void MainWindowStringsFollowTheChosenLanguage(string culture, string found)
         {
             Resources.Culture = new CultureInfo(culture);

@@ -128,5 +128,27 @@ namespace SF_C20.Tests
             sim.simulate(logic);
             Assert.False(logic.OutputUnit[0].Output[0] || logic.OutputUnit[1].Output[0]);
         }
+
+        [Fact]
+        public void ParallelMutingWithNoPriorityKeepsTheControlOnWhileTheCurtainIsBroken()
+        {
+            var logic = new UserLogic();
+            logic.InputUnit[0].Control = InputUnit.ControlTypes.PNP_Same;
+            logic.InputUnit[1].Control = InputUnit.ControlTypes.Muting_Same;
+            logic.ControlUnit[0].Control = ControlUnit.ControlTypes.ParallelMuting;
+            logic.ControlUnit[0].Input[0] = true;
+            logic.ControlUnit[0].Input[1] = true;
+            var sim = new Simulation();
+            sim.simulate(logic);
+
+            // Curtain clear, muting sensor A then B, then the curtain is broken.
+            foreach (var (unit, channel, on) in new[] { (0, 0, true), (0, 1, true), (1, 0, true), (1, 1, true), (0, 1, false) })
+            {
+                logic.InputUnit[unit].Input[channel] = on;
+                sim.simulate(logic);
+            }
+            Assert.True(logic.MutingOnFlag);
+            Assert.True(logic.ControlUnit[0].Output);
+        }
     }
 }

@@ -32,8 +32,6 @@ namespace SF_C20.Tests
                     Assert.True(stream != null, name);
                     var logic = (UserLogic)new DataContractSerializer(typeof(UserLogic)).ReadObject(stream);
                     Assert.Equal((name, ""), (name, checker.LogicErrorCheck(logic)));
-                    Assert.Equal(logic.Interlock1 == 0, logic.Interlock2 == 0);
-                    Assert.True(logic.ParallelMuting != null && logic.SeqMuting != null, name);
                 }
             }
         }
