@@ -46,6 +46,8 @@ namespace SF_C20
 			if ((this.oldPassword.Password == this.DevicePassword) && (this.newPassword1.Password == this.newPassword2.Password))
 			{
 				var comm = new Communication();
+				// The password box belongs to the UI thread, so its text is read here.
+				var newPassword = this.newPassword1.Password;
 
 				BackgroundWorker backgroundProcess = new BackgroundWorker();
 
@@ -56,7 +58,7 @@ namespace SF_C20
 					comm.OpenHandle(this.CommPort);
 					try
 					{
-						comm.SetPassword(this.newPassword1.Password);
+						comm.SetPassword(newPassword);
 					}
 					finally
 					{
@@ -72,8 +74,9 @@ namespace SF_C20
 
 
 					// Any error type other than Ok, Ng or TimeOut shows nothing, and the window
-					// stays open with the busy indicator cleared.
-					switch (comm.ErrorType)
+					// stays open with the busy indicator cleared. An exception in the worker counts
+					// as Ng.
+					switch (ea.Error == null ? comm.ErrorType : Communication.ErrorTypes.Ng)
 					{
 						case Communication.ErrorTypes.Ok:
 							// DevicePassword is updated only after the device reports Ok, so the

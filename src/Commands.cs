@@ -1346,9 +1346,8 @@ namespace SF_C20
             }
 
             int uuTemp = 0;
-            // The valid time is treated as 0 if either byte is 0xFF. That is wider than the
-            // encoder's 0xFFFF sentinel.
-            if (byffer2[0] != 0xff && byffer2[1] != 0xff)
+            // The valid time is treated as 0 only for the encoder's 0xFFFF sentinel.
+            if (byffer2[0] != 0xff || byffer2[1] != 0xff)
                 uuTemp = BitConverter.ToInt32(byffer2, 0);
             else uuTemp = 0;
             if (String.Compare(Settings.Default.ProgramVersion, "1.10") >= 0)
@@ -1411,16 +1410,15 @@ namespace SF_C20
                 byffer[2] = bytes[byteCounter++];
                 byffer[3] = bytes[byteCounter++];
 
-                if (byffer2[0] != 0xff && byffer2[1] != 0xff)
+                if (byffer2[0] != 0xff || byffer2[1] != 0xff)
                     ul.SeqMuting.MutingSensorMaxValidTime = (Int16)BitConverter.ToInt32(byffer2, 0);
                 else
                     ul.SeqMuting.MutingSensorMaxValidTime = 0x0000;
 
                 ul.SeqMuting.OverrideMaxValidTime = (Int16)BitConverter.ToInt32(byffer4, 0);
 
-                // A time difference with any 0xFF byte decodes as 0. This covers the 0xFFFFFFFF
-                // sentinel.
-                if (byffer[0] != 0xff && byffer[1] != 0xff && byffer[2] != 0xff && byffer[3] != 0xff)
+                // Only the 0xFFFFFFFF sentinel decodes as a time difference of 0.
+                if (byffer[0] != 0xff || byffer[1] != 0xff || byffer[2] != 0xff || byffer[3] != 0xff)
                     ul.SeqMuting.MutingSensorMaxTimeDiff = (int)BitConverter.ToInt32(byffer, 0);
                 else
                     ul.SeqMuting.MutingSensorMaxTimeDiff = 0x0000;

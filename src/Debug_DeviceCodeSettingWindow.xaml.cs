@@ -44,12 +44,18 @@ namespace SF_C20
                 {
                     comm.OpenHandle(this.Comport);
                     // SendDeviceCode is called only if the port opened; CloseHandle is called in
-                    // either case, though an exception in SendDeviceCode would skip it.
-                    if (comm.ErrorType == Communication.ErrorTypes.Ok)
+                    // either case, also after an exception in SendDeviceCode.
+                    try
                     {
-                        comm.SendDeviceCode(dCode, sNumver);
+                        if (comm.ErrorType == Communication.ErrorTypes.Ok)
+                        {
+                            comm.SendDeviceCode(dCode, sNumver);
+                        }
                     }
-                    comm.CloseHandle();   
+                    finally
+                    {
+                        comm.CloseHandle();
+                    }
                 };
 
                 backgroundProcess.RunWorkerCompleted += delegate(object o, 
@@ -58,9 +64,8 @@ namespace SF_C20
 
                     this.BusyIndicator.IsBusy = false;
 
-                    // Success and failure are judged from comm.ErrorType alone; an exception in
-                    // the worker would show up in ea.Error, which is not read here.
-                    if (comm.ErrorType == Communication.ErrorTypes.Ok)
+                    // Success needs both no exception in the worker (ea.Error) and an Ok ErrorType.
+                    if (ea.Error == null && comm.ErrorType == Communication.ErrorTypes.Ok)
                     {
                         MessageBox.Show("The writing of the Device Code was completed. ");
                         this.Close();

@@ -160,10 +160,13 @@ namespace SF_C20
                             case "/rs":
                                 // The next argument is the logic file path. OpenLogic reads
                                 // fileData instead of showing a dialog, and on any read or hash
-                                // failure it shows an error and leaves ul as it was.
+                                // failure it shows an error and leaves ul and saveFilePath as they
+                                // were; then nothing is sent and the exit code stays -1.
                                 this.fileData = commandLineargs[++i];
                                 this.OpenLogic();
-                                string pw = string.Empty;
+                                if (this.saveFilePath != this.fileData)
+                                    throw new Exception("ファイル読み込みNG");
+                                string pw = "-1";
 
                                 comm.OpenHandle(sfc.ConnectionInfo.VirtualComName);
                                 if (comm.ErrorType == Communication.ErrorTypes.Ok)
@@ -171,8 +174,8 @@ namespace SF_C20
                                 comm.CloseHandle();
 
                                 // The "-1" string is the failure value this code checks from
-                                // GetPassword. With the handle not opened, pw stays empty rather
-                                // than "-1", so the password dialog is still shown.
+                                // GetPassword. With the handle not opened, pw keeps its "-1", so
+                                // the communication error is shown instead of the password dialog.
                                 if (pw != "-1")
                                 {
                                     // PasswordChecker performs the send itself after the password
@@ -387,7 +390,7 @@ namespace SF_C20
             if (!this.ulv.DefferenceCheck())
                 this.CheckFileSave(sender, null, PursueFunction.CloseApplication);
 
-            // Cancel comes either from the prompt or from a cancelled Save As dialog, so the close
+            // Cancel comes from the prompt, a cancelled Save As or a failed write, so the close
             // is aborted. A pending language change from ChangeLanguage has already written
             // Settings.Default.Language and set restartFlag, so the flag is cleared and the
             // language menu is resynced to the stored setting.
@@ -492,15 +495,25 @@ namespace SF_C20
             {
                 DataContractSerializer serializer = new DataContractSerializer(typeof(UserLogic));
                 // FileMode.Create truncates an existing file before writing, so a failure during
-                // serialization leaves the file shorter than before.
-                using (FileStream fs = new FileStream(this.saveFilePath, FileMode.Create))
+                // serialization leaves the file shorter than before. A file that can't be written
+                // (read-only, locked) is reported, and Cancel stops the action waiting on the save.
+                try
                 {
-                    this.ul = this.ulv.GetUserLogic();
-                    // The hash is updated just before writing so the saved file passes
-                    // ValidHashCode when it is opened.
-                    this.ul.UpdateHashCode();
-                    serializer.WriteObject(fs, this.ul);
-                    fs.Close();
+                    using (FileStream fs = new FileStream(this.saveFilePath, FileMode.Create))
+                    {
+                        this.ul = this.ulv.GetUserLogic();
+                        // The hash is updated just before writing so the saved file passes
+                        // ValidHashCode when it is opened.
+                        this.ul.UpdateHashCode();
+                        serializer.WriteObject(fs, this.ul);
+                        fs.Close();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, string.Empty, MessageBoxButton.OK, MessageBoxImage.Error);
+                    this.mbr = MessageBoxResult.Cancel;
+                    return;
                 }
 
                 this.ulv.ClearHighlighting();
@@ -526,12 +539,21 @@ namespace SF_C20
                 this.openFileName = sfd.SafeFileName;
 
                 DataContractSerializer serializer = new DataContractSerializer(typeof(UserLogic));
-                using (FileStream fs = new FileStream(this.saveFilePath, FileMode.Create))
+                try
                 {
-                    this.ul = this.ulv.GetUserLogic();
-                    this.ul.UpdateHashCode();
-                    serializer.WriteObject(fs, this.ul);
-                    fs.Close();
+                    using (FileStream fs = new FileStream(this.saveFilePath, FileMode.Create))
+                    {
+                        this.ul = this.ulv.GetUserLogic();
+                        this.ul.UpdateHashCode();
+                        serializer.WriteObject(fs, this.ul);
+                        fs.Close();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, string.Empty, MessageBoxButton.OK, MessageBoxImage.Error);
+                    this.mbr = MessageBoxResult.Cancel;
+                    return;
                 }
 
                 this.ulv.ClearHighlighting();
@@ -584,7 +606,10 @@ namespace SF_C20
 
             this.fileData = files[0];
             if (!this.ulv.DefferenceCheck())
+            {
                 this.CheckFileSave(sender, e, PursueFunction.OpenFile);
+                this.Title = openFileName + " - Configurator SF-C";
+            }
             else
             {
                 this.OpenLogic();
@@ -625,8 +650,9 @@ namespace SF_C20
             if (this.mbr == MessageBoxResult.Yes)
             {
                 // MenuItemSaveFile_Click itself falls back to Save As for an empty path, so this
-                // branch only chooses the route. MenuItemSaveFile_Click never sets mbr, so after
-                // it mbr is still Yes from the prompt and the pending action always runs.
+                // branch only chooses the route. MenuItemSaveFile_Click sets mbr only when the
+                // write fails (Cancel), so after a good save mbr is still Yes from the prompt and
+                // the pending action runs.
                 if (this.saveFilePath == string.Empty)
                     this.MenuItemSaveAs_Click(sender, e);
                 else
@@ -709,12 +735,15 @@ namespace SF_C20
 
                 DataContractSerializer ds = new DataContractSerializer(typeof(UserLogic));
 
-                // This stream is not closed if ReadObject throws; such a failure is reported
+                // The stream is closed also when ReadObject throws; such a failure is reported
                 // through the catch below like any other open error.
-                FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read);
-                var tmpUl = (UserLogic)ds.ReadObject(fs);
+                UserLogic tmpUl;
+                using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
+                {
+                    tmpUl = (UserLogic)ds.ReadObject(fs);
 
-                fs.Close();
+                    fs.Close();
+                }
 
                 // Files whose stored hash does not validate are rejected through the throw and the
                 // generic error message. saveFilePath is set only for an accepted file, so a later

@@ -166,8 +166,9 @@ namespace SF_C20
 
                     // 通信を閉じる
                     comm.CloseHandle();
-                    // Cleared only after CloseHandle returns, so the closing handler never closes
-                    // an already closed port.
+                    // Cleared only after CloseHandle returns, so the port is never left open. An
+                    // abort between the two makes the closing handler close it again, which
+                    // CloseHandle allows.
                     commOpenFlag = false;
                 }
             }
