@@ -22,7 +22,7 @@ namespace SF_C20
             dlg.UserPageRangeEnabled = true;
 
             // Any exception raised while copying elements or printing ends the call without
-            // printing and without a message.
+            // printing, and its message is shown.
             try
             {
                 bool? b = dlg.ShowDialog();
@@ -127,9 +127,9 @@ namespace SF_C20
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-               
+                MessageBox.Show(ex.Message, string.Empty, MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
@@ -150,9 +150,9 @@ namespace SF_C20
                 {                  
                     Button btn_test = new Button();
                     Button btn = (Button)(child as Button);;
-                    // Content is assigned and not cloned, so the copy shows the same content
-                    // object as the source button.
-                    btn_test.Content = btn.Content;
+                    // Text content is assigned as is. Element content already belongs to the
+                    // source button, so the copy gets a copy of it.
+                    btn_test.Content = btn.Content is FrameworkElement ? GetData((FrameworkElement)btn.Content) : btn.Content;
                     // IsEnabled is copied so that disabled buttons print with their disabled look.
                     btn_test.IsEnabled = btn.IsEnabled;
                     btn_test.Margin = btn.Margin;
@@ -246,7 +246,7 @@ namespace SF_C20
                         Opacity = r1.Opacity,
                         FontFamily = r1.FontFamily,
                         Foreground = r1.Foreground,
-                        Content = r1.Content,
+                        Content = r1.Content is FrameworkElement ? GetData((FrameworkElement)r1.Content) : r1.Content,
                         FontSize = r1.FontSize,
                         Padding = r1.Padding,
                     };

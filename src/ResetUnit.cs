@@ -26,10 +26,15 @@ namespace SF_C20
         }
 
         #region プロパティ
+        [System.Runtime.Serialization.DataMember]
         public bool Select { get; set; }
+        [System.Runtime.Serialization.DataMember]
         public bool[] Input { get; set; }
+        [System.Runtime.Serialization.DataMember]
         public bool Flag_ON { get; set; }
+        [System.Runtime.Serialization.DataMember]
         public bool Flag_Off { get; set; }
+        [System.Runtime.Serialization.DataMember]
         public bool Output { get; set; }
         #endregion
     }

@@ -1659,7 +1659,7 @@ namespace SF_C20
                             sequentialMutingStatus = SequentialMutingStatus.Neutral;
                             editLogic.MutingOnFlag = false;
                         }
-                        else if ((hl1[0] && hl1[1] && hl2[0] && !hl2[1]) || (!hl1[0] && hl1[1] && hl2[0] && !hl2[1]))
+                        else if (hl1[0] && hl1[1] && hl2[0] && !hl2[1])
                         {
                             sequentialMutingStatus = SequentialMutingStatus.BC_ON継続4;
                         }

@@ -180,6 +180,10 @@ namespace SF_C20
 
             this.ParallelMuting = new Muting(ul.ParallelMuting);
             this.SeqMuting = new Muting(ul.SeqMuting);
+            this.MutingSensorMaxTimeDiff = ul.MutingSensorMaxTimeDiff;
+            this.MutingSensorMaxValidTime = ul.MutingSensorMaxValidTime;
+            this.OverrideMaxValidTime = ul.OverrideMaxValidTime;
+            this.MutingInputCondition = ul.MutingInputCondition;
 
             this.LogicCustomer = ul.LogicCustomer;
             this.LogicComment = ul.LogicComment;
@@ -342,20 +346,25 @@ namespace SF_C20
             }
 
 
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
-            checkComma = ReadHashCodeData(filePath);
-
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ja-JP");
-            checkPeriod = ReadHashCodeData(filePath);
-
-
-            if (SF_C20.Properties.Settings.Default.Language == "Auto")
+            // The culture is restored also when the file can't be read.
+            try
             {
-                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(currentLang);
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+                checkComma = ReadHashCodeData(filePath);
+
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ja-JP");
+                checkPeriod = ReadHashCodeData(filePath);
             }
-            else
+            finally
             {
-                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(SF_C20.Properties.Settings.Default.Language);
+                if (SF_C20.Properties.Settings.Default.Language == "Auto")
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(currentLang);
+                }
+                else
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(SF_C20.Properties.Settings.Default.Language);
+                }
             }
 
 

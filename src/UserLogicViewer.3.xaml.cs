@@ -839,9 +839,9 @@ namespace SF_C20
             if (editLogic.MutingExitFlag && exitTime.IsEnabled != true)
             {
                 exitTime.Interval = TimeSpan.FromSeconds((double)editLogic.ParallelMuting.MutingExitTime);
-                // The Tick handler is added again on every start. Because Stop does not remove
-                // handlers, after several starts ExitTimer_Tick runs once per subscription on each
-                // tick.
+                // Stop does not remove the Tick handler, so it is removed before it is added again;
+                // ExitTimer_Tick then runs once per tick however often the timer was started.
+                exitTime.Tick -= new EventHandler(ExitTimer_Tick);
                 exitTime.Tick += new EventHandler(ExitTimer_Tick);
                 exitTime.Start();
             }
@@ -853,8 +853,9 @@ namespace SF_C20
             if (editLogic.TimeOutFlag)
             {
                 // Unlike the exit timer, this timeout is started on every simulation step while
-                // TimeOutFlag is set. This also adds another Timeout_Tick handler each time.
+                // TimeOutFlag is set. Its handler is removed first, so only one is ever attached.
                 sMute_Timeout.Interval = new TimeSpan(0, 0, 3);
+                sMute_Timeout.Tick -= new EventHandler(Timeout_Tick);
                 sMute_Timeout.Tick += new EventHandler(Timeout_Tick);
                 sMute_Timeout.Start();
             }

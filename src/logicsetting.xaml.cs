@@ -232,7 +232,7 @@ namespace SF_C20
             }
 
             // 半角英数字カタカナでないとき
-            if (!Regex.Match(comment.Text, @"^[a-zA-Z0-9ｱ-ﾞ]+$").Success)
+            if (!Regex.Match(comment.Text, @"^[a-zA-Z0-9ｦ-ﾟ]+$").Success)
             {
                 MessageBox.Show(Properties.Resources.LS_MsgError_CommentCheck);
                 comment.Focus();

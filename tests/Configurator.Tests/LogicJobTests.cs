@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace SF_C20.Tests
@@ -149,6 +150,26 @@ namespace SF_C20.Tests
             }
             Assert.True(logic.MutingOnFlag);
             Assert.True(logic.ControlUnit[0].Output);
+        }
+
+        [Fact]
+        public void SequentialMutingOfAT1HoldsWhenTheFirstSensorClearsOnTheWayOut()
+        {
+            var logic = new UserLogic { SpecialFlag = true };
+            logic.InputUnit[0].Control = InputUnit.ControlTypes.PNP_Same;
+            logic.InputUnit[1].Control = InputUnit.ControlTypes.Muting_Same;
+            logic.InputUnit[2].Control = InputUnit.ControlTypes.Muting_Same;
+            logic.ControlUnit[0].Control = ControlUnit.ControlTypes.SequentialMuting;
+            logic.ControlUnit[0].Input[0] = logic.ControlUnit[0].Input[1] = logic.ControlUnit[0].Input[2] = true;
+            var sim = new Simulation();
+
+            // Curtain clear, then a BC pass: D, C, B, A on, D off, then A off (LHHL).
+            foreach (var (unit, channel, on) in new[] { (0, 0, true), (0, 1, true), (2, 1, true), (2, 0, true), (1, 1, true), (1, 0, true), (2, 1, false), (1, 0, false) })
+            {
+                logic.InputUnit[unit].Input[channel] = on;
+                Assert.True(Task.Run(() => sim.simulate(logic)).Wait(5000));
+            }
+            Assert.True(logic.MutingOnFlag);
         }
     }
 }
