@@ -54,7 +54,7 @@ namespace SF_C20
 				PlcSpeed = this.PlcSpeed = (PlcCommSetting.PlcSpeeds)this.PlcSpeedComboBox.SelectedIndex,
 				PartyBit = this.PartyBit = (PlcCommSetting.PartyBits)this.PartyBitComboBox.SelectedIndex,
 				StopBit = this.StopBit = (PlcCommSetting.StopBits)this.StopBitComboBox.SelectedIndex,
-				PlcAddress = this.PlcAddress = (long)this.PlcAddressUpDown.Value.Value,
+				PlcAddress = this.PlcAddress = this.PlcAddressUpDown.Value.Value,
 			};
 
 

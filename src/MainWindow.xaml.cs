@@ -580,7 +580,7 @@ namespace SF_C20
             this.ulv.ViewPrintPreviewData();
             // The preview data is shown only while the Print object is built from the viewer grid,
             // then cleared.
-            var print = new Print(this.ulv.GetGrid());
+            new Print(this.ulv.GetGrid());
             this.ulv.ClearPrintPreviewData();
         }
         private void MenuItemExitButton_Click(object sender, RoutedEventArgs e)
@@ -1087,7 +1087,6 @@ namespace SF_C20
         /// <returns></returns>
         private bool SFC20_CommunicationPreparation()
         {
-            IList<Device> deviceInformations = new List<Device>();
             IList<Device> devices = new List<Device>();
             bool result = false;
 

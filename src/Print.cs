@@ -149,7 +149,7 @@ namespace SF_C20
                 if(child is Button)
                 {                  
                     Button btn_test = new Button();
-                    Button btn = (Button)(child as Button);;
+                    Button btn = child as Button;
                     // Text content is assigned as is. Element content already belongs to the
                     // source button, so the copy gets a copy of it.
                     btn_test.Content = btn.Content is FrameworkElement ? GetData((FrameworkElement)btn.Content) : btn.Content;
@@ -168,7 +168,7 @@ namespace SF_C20
                 else if (child is System.Windows.Shapes.Rectangle)
                 {
                    
-                    System.Windows.Shapes.Rectangle r1 = (System.Windows.Shapes.Rectangle)(child as System.Windows.Shapes.Rectangle);
+                    System.Windows.Shapes.Rectangle r1 = child as System.Windows.Shapes.Rectangle;
                     // Width and Height are copied as set. An element sized only by its alignment
                     // keeps that behaviour on the page panel.
                     element = new System.Windows.Shapes.Rectangle
@@ -189,7 +189,7 @@ namespace SF_C20
                 else if (child is Path)
                 {
                     
-                    Path r1 = (Path)(child as Path);
+                    Path r1 = child as Path;
                     // Data is the same geometry object as the source, so the printed path has
                     // exactly the source's shape.
                     element = new Path
@@ -210,7 +210,7 @@ namespace SF_C20
                 }
                 else if (child is TextBlock)
                 {
-                    TextBlock r1 = (TextBlock)(child as TextBlock);
+                    TextBlock r1 = child as TextBlock;
                     // Only the plain Text is copied. Inline formatting inside the source TextBlock
                     // is not carried over.
                     element = new TextBlock
@@ -231,7 +231,7 @@ namespace SF_C20
                 }
                 else if (child is Label)
                 {
-                    Label r1 = (Label)(child as Label);
+                    Label r1 = child as Label;
                     // Padding and the content alignments are copied so the label text sits where
                     // it does on screen.
                     element = new Label
@@ -253,7 +253,7 @@ namespace SF_C20
                 }
                 else if (child is ComboBox)
                 {
-                    ComboBox r1 = (child as ComboBox);
+                    ComboBox r1 = child as ComboBox;
                     // The copy holds a single item, the source's displayed Text, and selects it.
                     // This makes the printed box show the current choice without copying the
                     // source's item list. If the source Text is empty, the box prints empty.
@@ -275,7 +275,7 @@ namespace SF_C20
                 }
                 else if(child is Xceed.Wpf.Toolkit.DoubleUpDown)
                 {
-                    Xceed.Wpf.Toolkit.DoubleUpDown r1 = (Xceed.Wpf.Toolkit.DoubleUpDown)(child as Xceed.Wpf.Toolkit.DoubleUpDown);;
+                    Xceed.Wpf.Toolkit.DoubleUpDown r1 = child as Xceed.Wpf.Toolkit.DoubleUpDown;
                     // Value is copied as it is, so a source with no value prints an empty box in
                     // the same FormatString.
                     element = new Xceed.Wpf.Toolkit.DoubleUpDown
@@ -295,7 +295,7 @@ namespace SF_C20
                 else if (child is Input_Control_NoIcon)
                 {
 
-                    Input_Control_NoIcon r1 = (Input_Control_NoIcon)(child as Input_Control_NoIcon);
+                    Input_Control_NoIcon r1 = child as Input_Control_NoIcon;
                     // Only position and alignment are copied. The new instance shows its own
                     // default state, not the state of the source control.
                     element = new Input_Control_NoIcon
@@ -308,7 +308,7 @@ namespace SF_C20
                 }
                 else if (child is InputControl_2NC_View)
                 {
-                    InputControl_2NC_View r1 = (InputControl_2NC_View)(child as InputControl_2NC_View);
+                    InputControl_2NC_View r1 = child as InputControl_2NC_View;
                     // Visibility is copied so that a view collapsed or hidden on screen stays that
                     // way on the page.
                     element = new InputControl_2NC_View
@@ -322,7 +322,7 @@ namespace SF_C20
                 }
                 else if (child is InputControl_1NO_1NC_View)
                 {
-                    InputControl_1NO_1NC_View r1 = (InputControl_1NO_1NC_View)(child as InputControl_1NO_1NC_View);
+                    InputControl_1NO_1NC_View r1 = child as InputControl_1NO_1NC_View;
                     element = new InputControl_1NO_1NC_View
                     {
                         Margin = r1.Margin,
@@ -334,7 +334,7 @@ namespace SF_C20
                 }
                 else if(child is InputControl_PNP_Same_View)
                 {
-                    InputControl_PNP_Same_View r1 = (InputControl_PNP_Same_View)(child as InputControl_PNP_Same_View);
+                    InputControl_PNP_Same_View r1 = child as InputControl_PNP_Same_View;
                     element = new InputControl_PNP_Same_View
                     {
                         Margin = r1.Margin,
@@ -345,7 +345,7 @@ namespace SF_C20
                 }
                 else if (child is InputControl_Muting_Same_View)
                 {
-                    InputControl_Muting_Same_View r1 = (InputControl_Muting_Same_View)(child as InputControl_Muting_Same_View);
+                    InputControl_Muting_Same_View r1 = child as InputControl_Muting_Same_View;
                     element = new InputControl_Muting_Same_View
                     {
                         Margin = r1.Margin,
@@ -357,7 +357,7 @@ namespace SF_C20
                 }
                 else if (child is InputControl_Muting_Deff_View)
                 {
-                    InputControl_Muting_Deff_View r1 = (InputControl_Muting_Deff_View)(child as InputControl_Muting_Deff_View);
+                    InputControl_Muting_Deff_View r1 = child as InputControl_Muting_Deff_View;
                     element = new InputControl_Muting_Deff_View
                     {
                         Margin = r1.Margin,
@@ -369,7 +369,7 @@ namespace SF_C20
                 }
                 else if (child is InputControl_Override_View)
                 {
-                    InputControl_Override_View r1 = (InputControl_Override_View)(child as InputControl_Override_View);
+                    InputControl_Override_View r1 = child as InputControl_Override_View;
                     element = new InputControl_Override_View
                     {
                         Margin = r1.Margin,
@@ -381,7 +381,7 @@ namespace SF_C20
                 }
                 else if (child is InputControl_KeySelect_View)
                 {
-                    InputControl_KeySelect_View r1 = (InputControl_KeySelect_View)(child as InputControl_KeySelect_View);
+                    InputControl_KeySelect_View r1 = child as InputControl_KeySelect_View;
                     element = new InputControl_KeySelect_View
                     {
                         Margin = r1.Margin,
@@ -393,7 +393,7 @@ namespace SF_C20
                 }
                 else if (child is InputControl_Test_View)
                 {
-                    InputControl_Test_View r1 = (InputControl_Test_View)(child as InputControl_Test_View);
+                    InputControl_Test_View r1 = child as InputControl_Test_View;
                     element = new InputControl_Test_View
                     {
                         Margin = r1.Margin,
@@ -405,7 +405,7 @@ namespace SF_C20
                 }
                 else if (child is InputControl_1NC_View)
                 {
-                    InputControl_1NC_View r1 = (InputControl_1NC_View)(child as InputControl_1NC_View);
+                    InputControl_1NC_View r1 = child as InputControl_1NC_View;
                     element = new InputControl_1NC_View
                     {
                         Margin = r1.Margin,
@@ -417,7 +417,7 @@ namespace SF_C20
                 }
                 else if (child is InputControl_PNP_Deff_View)
                 {
-                    InputControl_PNP_Deff_View r1 = (InputControl_PNP_Deff_View)(child as InputControl_PNP_Deff_View);
+                    InputControl_PNP_Deff_View r1 = child as InputControl_PNP_Deff_View;
                     element = new InputControl_PNP_Deff_View
                     {
                         Margin = r1.Margin,
@@ -429,7 +429,7 @@ namespace SF_C20
                 }
                 else if (child is InputControl_PNP_One_View)
                 {
-                    InputControl_PNP_One_View r1 = (InputControl_PNP_One_View)(child as InputControl_PNP_One_View);
+                    InputControl_PNP_One_View r1 = child as InputControl_PNP_One_View;
                     element = new InputControl_PNP_One_View
                     {
                         Margin = r1.Margin,
@@ -440,7 +440,7 @@ namespace SF_C20
                 }
                 else if (child is InputControl_ConnectionLess)
                 {
-                    InputControl_ConnectionLess r1 = (InputControl_ConnectionLess)(child as InputControl_ConnectionLess);
+                    InputControl_ConnectionLess r1 = child as InputControl_ConnectionLess;
                     element = new InputControl_ConnectionLess
                     {
                         Margin = r1.Margin,
@@ -452,7 +452,7 @@ namespace SF_C20
                 }
                 else if (child is ControlLogic_And_View)
                 {
-                    ControlLogic_And_View r1 = (ControlLogic_And_View)(child as ControlLogic_And_View);
+                    ControlLogic_And_View r1 = child as ControlLogic_And_View;
                     element = new ControlLogic_And_View
                     {
                         Margin = r1.Margin,
@@ -464,7 +464,7 @@ namespace SF_C20
                 }
                 else if (child is ControlLogic_BothHands_View)
                 {
-                    ControlLogic_BothHands_View r1 = (ControlLogic_BothHands_View)(child as ControlLogic_BothHands_View);
+                    ControlLogic_BothHands_View r1 = child as ControlLogic_BothHands_View;
                     element = new ControlLogic_BothHands_View
                     {
                         Margin = r1.Margin,
@@ -476,7 +476,7 @@ namespace SF_C20
                 }
                 else if (child is ControlLogic_InputSelect_View)
                 {
-                    ControlLogic_InputSelect_View r1 = (ControlLogic_InputSelect_View)(child as ControlLogic_InputSelect_View);
+                    ControlLogic_InputSelect_View r1 = child as ControlLogic_InputSelect_View;
                     element = new ControlLogic_InputSelect_View
                     {
                         Margin = r1.Margin,
@@ -488,7 +488,7 @@ namespace SF_C20
                 }
                 else if (child is ControlLogic_None_View)
                 {
-                    ControlLogic_None_View r1 = (ControlLogic_None_View)(child as ControlLogic_None_View);
+                    ControlLogic_None_View r1 = child as ControlLogic_None_View;
                     element = new ControlLogic_None_View
                     {
                         Margin = r1.Margin,
@@ -500,7 +500,7 @@ namespace SF_C20
                 }
                 else if (child is ControlLogic_Or_View)
                 {
-                    ControlLogic_Or_View r1 = (ControlLogic_Or_View)(child as ControlLogic_Or_View);
+                    ControlLogic_Or_View r1 = child as ControlLogic_Or_View;
                     element = new ControlLogic_Or_View
                     {
                         Margin = r1.Margin,
@@ -512,7 +512,7 @@ namespace SF_C20
                 }
                 else if (child is ControlLogic_ParallelMuting_View)
                 {
-                    ControlLogic_ParallelMuting_View r1 = (ControlLogic_ParallelMuting_View)(child as ControlLogic_ParallelMuting_View);
+                    ControlLogic_ParallelMuting_View r1 = child as ControlLogic_ParallelMuting_View;
                     element = new ControlLogic_ParallelMuting_View
                     {
                         Margin = r1.Margin,
@@ -524,7 +524,7 @@ namespace SF_C20
                 }
                 else if (child is ControlLogic_SequentialMuting_View)
                 {
-                    ControlLogic_SequentialMuting_View r1 = (ControlLogic_SequentialMuting_View)(child as ControlLogic_SequentialMuting_View);
+                    ControlLogic_SequentialMuting_View r1 = child as ControlLogic_SequentialMuting_View;
                     element = new ControlLogic_SequentialMuting_View
                     {
                         Margin = r1.Margin,
