@@ -21,7 +21,7 @@ namespace SF_C20
             // '/'.
             string nSystemDate = DateTimeOffset.Now.DateTime.ToString();
             DayTime.Text = nSystemDate.Replace('-', '/');
-            DayTime.Opacity = 1.0;
+            DayTime.Opacity = ON_OPACITY_VALUE;
             ConectingDeviceName.Text = Properties.Resources.ULV_Print_Info3 + DeviceName;
             ConectingDeviceVersion.Text = Properties.Resources.ULV_Print_Info4 + DeviceVersion;
             ConectingDeviceSerialNumber.Text = Properties.Resources.ULV_Print_Info5 + DeviceSerialNumber;
@@ -29,39 +29,39 @@ namespace SF_C20
             string[] seVer = version.FileVersion.Split('.');
             ApplicationVersion.Text = Properties.Resources.ULV_Print_Info2 + seVer[0] + "." + seVer[1].PadLeft (2, '0');
             ApplicationName.Text = Properties.Resources.ULV_Print_Info1 + version.FileDescription;
-            ConectingDeviceName.Opacity = 1.0;
-            ConectingDeviceVersion.Opacity = 1.0;
-            ConectingDeviceSerialNumber.Opacity = 1.0;
-            ApplicationName.Opacity = 1.0;
-            ApplicationVersion.Opacity = 1.0;
+            ConectingDeviceName.Opacity = ON_OPACITY_VALUE;
+            ConectingDeviceVersion.Opacity = ON_OPACITY_VALUE;
+            ConectingDeviceSerialNumber.Opacity = ON_OPACITY_VALUE;
+            ApplicationName.Opacity = ON_OPACITY_VALUE;
+            ApplicationVersion.Opacity = ON_OPACITY_VALUE;
 
-            mode.Opacity = 0;
-            EditModeButton.Opacity = 0.0;
-            SimlationModeButton.Opacity = 0.0;
-            EditModeButtonText.Opacity = 0.0;
-            SimlationModeButtonText.Opacity = 0.0;
+            mode.Opacity = OFF_OPACITY_VALUE;
+            EditModeButton.Opacity = OFF_OPACITY_VALUE;
+            SimlationModeButton.Opacity = OFF_OPACITY_VALUE;
+            EditModeButtonText.Opacity = OFF_OPACITY_VALUE;
+            SimlationModeButtonText.Opacity = OFF_OPACITY_VALUE;
 
             logicSetting.Text = Properties.Resources.ULV_Print_Info6 + editLogic.LogicCustomer;
             comment.Text = Properties.Resources.ULV_Print_Info7 + editLogic.LogicComment;
-            logicSetting.Opacity = 1.0;
-            comment.Opacity = 1.0;
-            logicButton.Opacity = 0;
-            logicButtonRec.Opacity = 0;
+            logicSetting.Opacity = ON_OPACITY_VALUE;
+            comment.Opacity = ON_OPACITY_VALUE;
+            logicButton.Opacity = OFF_OPACITY_VALUE;
+            logicButtonRec.Opacity = OFF_OPACITY_VALUE;
 
-            filterValue.Opacity = 1.0;
+            filterValue.Opacity = ON_OPACITY_VALUE;
             textFilterTitle.Text = Properties.Resources.ULV_Filter + Properties.Resources.COMMON_Second;
 
             // Only one muting grid is shown, depending on the muting mode. If the first control
             // unit uses neither muting mode, both grids keep the opacity they already had.
             if (editLogic.ControlUnit[0].Control == ControlUnit.ControlTypes.ParallelMuting)
             {
-                parallelGrid.Opacity = 1.0;
-                sequentialGrid.Opacity = 0.0;
+                parallelGrid.Opacity = ON_OPACITY_VALUE;
+                sequentialGrid.Opacity = OFF_OPACITY_VALUE;
             }
             else if (  editLogic.ControlUnit[0].Control == ControlUnit.ControlTypes.SequentialMuting)
             {
-                parallelGrid.Opacity = 0.0;
-                sequentialGrid.Opacity = 1.0;
+                parallelGrid.Opacity = OFF_OPACITY_VALUE;
+                sequentialGrid.Opacity = ON_OPACITY_VALUE;
             }
                 
         }
@@ -71,16 +71,16 @@ namespace SF_C20
         /// </summary>
         public void ClearMutingData()
         {
-            MutingTitle.Opacity = 0.0;
-            MBar.Opacity = 0.0;
-            MSensorMaxTime.Opacity = 0.0;
-            MMaxValidTime.Opacity = 0.0;
-            MInputCondition.Opacity = 0.0;
-            OverrideTitle.Opacity = 0.0;
-            OBar.Opacity = 0.0;
-            OMaxValidTime.Opacity = 0.0;
-            parallelGrid.Opacity = 0.0;
-            sequentialGrid.Opacity = 0.0;
+            MutingTitle.Opacity = OFF_OPACITY_VALUE;
+            MBar.Opacity = OFF_OPACITY_VALUE;
+            MSensorMaxTime.Opacity = OFF_OPACITY_VALUE;
+            MMaxValidTime.Opacity = OFF_OPACITY_VALUE;
+            MInputCondition.Opacity = OFF_OPACITY_VALUE;
+            OverrideTitle.Opacity = OFF_OPACITY_VALUE;
+            OBar.Opacity = OFF_OPACITY_VALUE;
+            OMaxValidTime.Opacity = OFF_OPACITY_VALUE;
+            parallelGrid.Opacity = OFF_OPACITY_VALUE;
+            sequentialGrid.Opacity = OFF_OPACITY_VALUE;
         }
 
         /// <summary>
@@ -89,33 +89,33 @@ namespace SF_C20
         /// </summary>
         public void ClearPrintData()
         {
-            DayTime.Opacity = 0.0;
+            DayTime.Opacity = OFF_OPACITY_VALUE;
             ConectingDeviceName.Text = Properties.Resources.ULV_Print_Info3;
             ConectingDeviceVersion.Text = Properties.Resources.ULV_Print_Info4;
             ConectingDeviceSerialNumber.Text = Properties.Resources.ULV_Print_Info5;
-            ConectingDeviceName.Opacity = 0.0;
-            ConectingDeviceVersion.Opacity = 0.0;
-            ConectingDeviceSerialNumber.Opacity = 0.0;
-            ApplicationName.Opacity = 0.0;
-            ApplicationVersion.Opacity = 0.0;
+            ConectingDeviceName.Opacity = OFF_OPACITY_VALUE;
+            ConectingDeviceVersion.Opacity = OFF_OPACITY_VALUE;
+            ConectingDeviceSerialNumber.Opacity = OFF_OPACITY_VALUE;
+            ApplicationName.Opacity = OFF_OPACITY_VALUE;
+            ApplicationVersion.Opacity = OFF_OPACITY_VALUE;
 
-            mode.Opacity = 1.0;
-            EditModeButton.Opacity = 1.0;
-            SimlationModeButton.Opacity = 1.0;
-            EditModeButtonText.Opacity = 1.0;
-            SimlationModeButtonText.Opacity = 1.0;
+            mode.Opacity = ON_OPACITY_VALUE;
+            EditModeButton.Opacity = ON_OPACITY_VALUE;
+            SimlationModeButton.Opacity = ON_OPACITY_VALUE;
+            EditModeButtonText.Opacity = ON_OPACITY_VALUE;
+            SimlationModeButtonText.Opacity = ON_OPACITY_VALUE;
 
-            logicSetting.Opacity = 0.0;
-            comment.Opacity = 0.0;
-            logicButton.Opacity = 1.0;
-            logicButtonRec.Opacity = 1.0;
+            logicSetting.Opacity = OFF_OPACITY_VALUE;
+            comment.Opacity = OFF_OPACITY_VALUE;
+            logicButton.Opacity = ON_OPACITY_VALUE;
+            logicButtonRec.Opacity = ON_OPACITY_VALUE;
 
-            filterValue.Opacity = 0.0;
+            filterValue.Opacity = OFF_OPACITY_VALUE;
 
             // Both muting grids are hidden on screen; ViewPrintData shows one of them again for
             // printing.
-            parallelGrid.Opacity = 0.0;
-            sequentialGrid.Opacity = 0.0;
+            parallelGrid.Opacity = OFF_OPACITY_VALUE;
+            sequentialGrid.Opacity = OFF_OPACITY_VALUE;
         }
 
         
@@ -362,8 +362,8 @@ namespace SF_C20
                     PNP_One1.Visibility = Visibility.Collapsed;
                     // The discrepancy label and spinner are hidden with Opacity, so they keep
                     // their layout space. Below, only the _2NC and _1NO_1NC types show them again.
-                    input_s1.Opacity = 0;
-                    input_time1.Opacity = 0;
+                    input_s1.Opacity = OFF_OPACITY_VALUE;
+                    input_time1.Opacity = OFF_OPACITY_VALUE;
                     break;
                 case 1:
                     _2NC2.Visibility = Visibility.Collapsed;
@@ -378,8 +378,8 @@ namespace SF_C20
                     PNP_Deff2.Visibility = Visibility.Collapsed;
                     ConnectionLess2.Visibility = Visibility.Collapsed;
                     PNP_One2.Visibility = Visibility.Collapsed;
-                    input_s2.Opacity = 0;
-                    input_time2.Opacity = 0;
+                    input_s2.Opacity = OFF_OPACITY_VALUE;
+                    input_time2.Opacity = OFF_OPACITY_VALUE;
                     break;
                 case 2:
                     _2NC3.Visibility = Visibility.Collapsed;
@@ -394,8 +394,8 @@ namespace SF_C20
                     PNP_Deff3.Visibility = Visibility.Collapsed;
                     ConnectionLess3.Visibility = Visibility.Collapsed;
                     PNP_One3.Visibility = Visibility.Collapsed;
-                    input_s3.Opacity = 0;
-                    input_time3.Opacity = 0;
+                    input_s3.Opacity = OFF_OPACITY_VALUE;
+                    input_time3.Opacity = OFF_OPACITY_VALUE;
                     break;
                 case 3:
                     _2NC4.Visibility = Visibility.Collapsed;
@@ -410,8 +410,8 @@ namespace SF_C20
                     PNP_Deff4.Visibility = Visibility.Collapsed;
                     ConnectionLess4.Visibility = Visibility.Collapsed;
                     PNP_One4.Visibility = Visibility.Collapsed;
-                    input_s4.Opacity = 0;
-                    input_time4.Opacity = 0;
+                    input_s4.Opacity = OFF_OPACITY_VALUE;
+                    input_time4.Opacity = OFF_OPACITY_VALUE;
                     break;
             }
             #endregion
@@ -428,23 +428,23 @@ namespace SF_C20
                     {
                         case 0:
                             _2NC1.Visibility = Visibility.Visible;
-                            input_s1.Opacity = 1;
-                            input_time1.Opacity = 1;
+                            input_s1.Opacity = ON_OPACITY_VALUE;
+                            input_time1.Opacity = ON_OPACITY_VALUE;
                             break;
                         case 1:
                             _2NC2.Visibility = Visibility.Visible;
-                            input_s2.Opacity = 1;
-                            input_time2.Opacity = 1;
+                            input_s2.Opacity = ON_OPACITY_VALUE;
+                            input_time2.Opacity = ON_OPACITY_VALUE;
                             break;
                         case 2:
                             _2NC3.Visibility = Visibility.Visible;
-                            input_s3.Opacity = 1;
-                            input_time3.Opacity = 1;
+                            input_s3.Opacity = ON_OPACITY_VALUE;
+                            input_time3.Opacity = ON_OPACITY_VALUE;
                             break;
                         case 3:
                             _2NC4.Visibility = Visibility.Visible;
-                            input_s4.Opacity = 1;
-                            input_time4.Opacity = 1;
+                            input_s4.Opacity = ON_OPACITY_VALUE;
+                            input_time4.Opacity = ON_OPACITY_VALUE;
                             break;
                     }
                     break;
@@ -453,23 +453,23 @@ namespace SF_C20
                     {
                         case 0:
                             _1NO_1NC1.Visibility = Visibility.Visible;
-                            input_s1.Opacity = 1;
-                            input_time1.Opacity = 1;
+                            input_s1.Opacity = ON_OPACITY_VALUE;
+                            input_time1.Opacity = ON_OPACITY_VALUE;
                             break;
                         case 1:
                             _1NO_1NC2.Visibility = Visibility.Visible;
-                            input_s2.Opacity = 1;
-                            input_time2.Opacity = 1;
+                            input_s2.Opacity = ON_OPACITY_VALUE;
+                            input_time2.Opacity = ON_OPACITY_VALUE;
                             break;
                         case 2:
                             _1NO_1NC3.Visibility = Visibility.Visible;
-                            input_s3.Opacity = 1;
-                            input_time3.Opacity = 1;
+                            input_s3.Opacity = ON_OPACITY_VALUE;
+                            input_time3.Opacity = ON_OPACITY_VALUE;
                             break;
                         case 3:
                             _1NO_1NC4.Visibility = Visibility.Visible;
-                            input_s4.Opacity = 1;
-                            input_time4.Opacity = 1;
+                            input_s4.Opacity = ON_OPACITY_VALUE;
+                            input_time4.Opacity = ON_OPACITY_VALUE;
                             break;
                     }
                     break;
