@@ -377,7 +377,7 @@ namespace SF_C20
                     byteCountMutingOverrideData = 72;
                 }
                 //モード
-                ControlUnit.ControlTypes cWay = (ControlUnit.ControlTypes)ul.ControlUnit[control].Control;
+                ControlUnit.ControlTypes cWay = ul.ControlUnit[control].Control;
                 switch (cWay)
                 {
                     case ControlUnit.ControlTypes.AND:
@@ -507,13 +507,13 @@ namespace SF_C20
             switch (ul.Interlock1)
 			{
 				case UserLogic.InterLocks1.AllReset_Manual:
-                    commands[byteCountPrimaryData] = (byte)0x00;
+                    commands[byteCountPrimaryData] = 0x00;
                     break;
 				case UserLogic.InterLocks1.PartialReset_Manual:
-                    commands[byteCountPrimaryData] = (byte)0x02;
+                    commands[byteCountPrimaryData] = 0x02;
                     break;
                 case UserLogic.InterLocks1.PartialReset_Auto:
-                    commands[byteCountPrimaryData] = (byte)0x03;
+                    commands[byteCountPrimaryData] = 0x03;
                     break;
 				default:
 					throw new Exception("UserLogic.InterLocks1の値が不正です。");
@@ -523,13 +523,13 @@ namespace SF_C20
 			switch (ul.Interlock2)
 			{
 				case UserLogic.InterLocks2.AllReset_Auto:
-                    commands[byteCountPrimaryData] = (byte)0x00;
+                    commands[byteCountPrimaryData] = 0x00;
                     break;
 				case UserLogic.InterLocks2.PartialReset_Manual:
-                    commands[byteCountPrimaryData] = (byte)0x02;
+                    commands[byteCountPrimaryData] = 0x02;
                     break;
                 case UserLogic.InterLocks2.PartialReset_Auto:
-                    commands[byteCountPrimaryData] = (byte)0x03;
+                    commands[byteCountPrimaryData] = 0x03;
                     break;
 				default:
 					throw new Exception("UserLogic.InterLocks2の値が不正です。");
@@ -543,73 +543,73 @@ namespace SF_C20
                 switch (ul.AuxiliarOutput[cAddsum])
 				{
 					case UserLogic.AuxiliaryOutputs.NoOutput:
-                        commands[byteCountPrimaryData++] = (byte)0x00;
+                        commands[byteCountPrimaryData++] = 0x00;
                         break;
 					case UserLogic.AuxiliaryOutputs.Out1PositiveLogic:
-                        commands[byteCountPrimaryData++] = (byte)0x01;
+                        commands[byteCountPrimaryData++] = 0x01;
                         break;
 					case UserLogic.AuxiliaryOutputs.Out1NegativeLogic:
-                        commands[byteCountPrimaryData++] = (byte)0x02;
+                        commands[byteCountPrimaryData++] = 0x02;
                         break;
 					case UserLogic.AuxiliaryOutputs.Out2PositiveLogic:
-                        commands[byteCountPrimaryData++] = (byte)0x03;
+                        commands[byteCountPrimaryData++] = 0x03;
                         break;
 					case UserLogic.AuxiliaryOutputs.Out2NegativeLogic:
-                        commands[byteCountPrimaryData++] = (byte)0x04;
+                        commands[byteCountPrimaryData++] = 0x04;
                         break;
 					case UserLogic.AuxiliaryOutputs.A:
-                        commands[byteCountPrimaryData++] = (byte)0x0B;
+                        commands[byteCountPrimaryData++] = 0x0B;
                         break;
 					case UserLogic.AuxiliaryOutputs.B:
-                        commands[byteCountPrimaryData++] = (byte)0x0C;
+                        commands[byteCountPrimaryData++] = 0x0C;
                         break;
 					case UserLogic.AuxiliaryOutputs.C:
-                        commands[byteCountPrimaryData++] = (byte)0x0D;
+                        commands[byteCountPrimaryData++] = 0x0D;
                         break;
 					case UserLogic.AuxiliaryOutputs.D:
-                        commands[byteCountPrimaryData++] = (byte)0x0E;
+                        commands[byteCountPrimaryData++] = 0x0E;
                         break;
 					case UserLogic.AuxiliaryOutputs.E:
-                        commands[byteCountPrimaryData++] = (byte)0x15;
+                        commands[byteCountPrimaryData++] = 0x15;
                         break;
 					case UserLogic.AuxiliaryOutputs.F:
-                        commands[byteCountPrimaryData++] = (byte)0x16;
+                        commands[byteCountPrimaryData++] = 0x16;
                         break;
 					case UserLogic.AuxiliaryOutputs.G:
-                        commands[byteCountPrimaryData++] = (byte)0x17;
+                        commands[byteCountPrimaryData++] = 0x17;
                         break;
                     case UserLogic.AuxiliaryOutputs.ResetTrigger:
-                        commands[byteCountPrimaryData++] = (byte)0x1F;
+                        commands[byteCountPrimaryData++] = 0x1F;
                         break;
 					case UserLogic.AuxiliaryOutputs.Lockout:
-                        commands[byteCountPrimaryData++] = (byte)0x20;
+                        commands[byteCountPrimaryData++] = 0x20;
                         break;
 					case UserLogic.AuxiliaryOutputs.MutingOutput:
-                        commands[byteCountPrimaryData++] = (byte)0x21;
+                        commands[byteCountPrimaryData++] = 0x21;
                         break;
 					case UserLogic.AuxiliaryOutputs.IN1:
-                        commands[byteCountPrimaryData++] = (byte)0x29;
+                        commands[byteCountPrimaryData++] = 0x29;
                         break;
 					case UserLogic.AuxiliaryOutputs.IN2:
-                        commands[byteCountPrimaryData++] = (byte)0x2A;
+                        commands[byteCountPrimaryData++] = 0x2A;
                         break;
 					case UserLogic.AuxiliaryOutputs.IN3:
-                        commands[byteCountPrimaryData++] = (byte)0x2B;
+                        commands[byteCountPrimaryData++] = 0x2B;
                         break;
 					case UserLogic.AuxiliaryOutputs.IN4:
-                        commands[byteCountPrimaryData++] = (byte)0x2C;
+                        commands[byteCountPrimaryData++] = 0x2C;
                         break;
 					case UserLogic.AuxiliaryOutputs.IN5:
-                        commands[byteCountPrimaryData++] = (byte)0x2D;
+                        commands[byteCountPrimaryData++] = 0x2D;
                         break;
 					case UserLogic.AuxiliaryOutputs.IN6:
-                        commands[byteCountPrimaryData++] = (byte)0x2E;
+                        commands[byteCountPrimaryData++] = 0x2E;
                         break;
 					case UserLogic.AuxiliaryOutputs.IN7:
-                        commands[byteCountPrimaryData++] = (byte)0x2F;
+                        commands[byteCountPrimaryData++] = 0x2F;
                         break;
 					case UserLogic.AuxiliaryOutputs.IN8:
-                        commands[byteCountPrimaryData++] = (byte)0x30;
+                        commands[byteCountPrimaryData++] = 0x30;
                         break;
                 }
             }
@@ -1381,8 +1381,8 @@ namespace SF_C20
             {
 
                 byteCounter = 206;
-                byte mic_b = bytes[byteCounter++];
-                switch (mic_b)
+                byte seqMutingInputConditionByte = bytes[byteCounter++];
+                switch (seqMutingInputConditionByte)
                 {
                     case 0:
                         ul.SeqMuting.MutingInputCondition = Muting.MutingInputConditions.NoPriority;
@@ -1419,14 +1419,14 @@ namespace SF_C20
 
                 // Only the 0xFFFFFFFF sentinel decodes as a time difference of 0.
                 if (byffer[0] != 0xff || byffer[1] != 0xff || byffer[2] != 0xff || byffer[3] != 0xff)
-                    ul.SeqMuting.MutingSensorMaxTimeDiff = (int)BitConverter.ToInt32(byffer, 0);
+                    ul.SeqMuting.MutingSensorMaxTimeDiff = BitConverter.ToInt32(byffer, 0);
                 else
                     ul.SeqMuting.MutingSensorMaxTimeDiff = 0x0000;
             }
             //---------------------
             byteCounter = 222;
             // 顧客
-            short strConter222 = 224;
+            short commentByteCounter = 224;
             byte[] cd = new byte[2];
             byte[] ld = new byte[20];
             cd[0] = bytes[byteCounter++];
@@ -1434,7 +1434,7 @@ namespace SF_C20
             //制御論理名の設定
             for (int i = 0; i < ld.Length; i++)
             {
-                ld[i] = bytes[strConter222++];
+                ld[i] = bytes[commentByteCounter++];
             }
             // A customer byte of 0x00 or 0xFF decodes as "0 ". Otherwise only byte 223 is used,
             // followed by '0'.

@@ -21,7 +21,7 @@ namespace SF_C20
         public string Comport { get; set; }
 
 
-        #region Eventt handler declarations
+        #region Event handler declarations
         private void WriteButton_Click(object sender, RoutedEventArgs e)
         {
             // The device code must be exactly 4 characters and the serial number exactly 6; their
@@ -84,7 +84,7 @@ namespace SF_C20
                 MessageBox.Show("Please check whether the number of characters is right. ");
             }
         }    
-        #endregion Eventt handler declarations
+        #endregion Event handler declarations
 
 
     }

@@ -254,7 +254,7 @@ namespace SF_C20
         /// Chooses the button text from the slot's save time, and both special times must match
         /// exactly to the tick.
         /// </summary>
-        private void SetButtonName(Button buttun, int num, String str)
+        private void SetButtonName(Button button, int num, String str)
         {
             string ST = "0001/01/01 00:00:00";
             string ET = "0001/01/01 08:59:59.9999999";
@@ -264,20 +264,20 @@ namespace SF_C20
             // disabled.
             if (this.SettingHistry[num].DateTimes == STDateTime)
             {
-                buttun.Content = str + " " + Properties.Resources.DI_SettingHistory_SaveTime + Properties.Resources.DI_SettingHistory_Nothing;
-                buttun.IsEnabled = false;
+                button.Content = str + " " + Properties.Resources.DI_SettingHistory_SaveTime + Properties.Resources.DI_SettingHistory_Nothing;
+                button.IsEnabled = false;
             }
             else if(this.SettingHistry[num].DateTimes == ETDateTime)
             {
                 // Exactly 08:59:59.9999999 on day one gets the first-stage text. Any other time,
                 // even one tick off, shows the stored value.
-                buttun.Content = str + " " + Properties.Resources.DI_SettingHistory_SaveTime + Properties.Resources.DI_SettingHistory_FirstStage;
-                buttun.IsEnabled = true;
+                button.Content = str + " " + Properties.Resources.DI_SettingHistory_SaveTime + Properties.Resources.DI_SettingHistory_FirstStage;
+                button.IsEnabled = true;
             }
             else
             {
-                buttun.Content = str + " " + Properties.Resources.DI_SettingHistory_SaveTime + this.SettingHistry[num].DateTimes.ToString();
-                buttun.IsEnabled = true;
+                button.Content = str + " " + Properties.Resources.DI_SettingHistory_SaveTime + this.SettingHistry[num].DateTimes.ToString();
+                button.IsEnabled = true;
             }
         }
 

@@ -192,7 +192,7 @@ namespace SF_C20
                 }
                 else if (logic.ControlUnit[i].Control == ControlUnit.ControlTypes.NoControl)
                 {
-                    errorcode += NoLogicErrirCheck(logic, i);
+                    errorcode += NoLogicErrorCheck(logic, i);
                 }
             }
 
@@ -551,7 +551,7 @@ namespace SF_C20
         /// <summary>
         /// With no control, a test input selected on this unit is still reported.
         /// </summary>
-        private string NoLogicErrirCheck(UserLogic logic, int user_cnt)
+        private string NoLogicErrorCheck(UserLogic logic, int user_cnt)
         {
             string ret = string.Empty;
             for (int i = 0; i < 4; i++)

@@ -104,8 +104,8 @@ namespace SF_C20
             this.Interlock1 = InterLocks1.AllReset_Manual;
             this.Interlock2 = InterLocks2.AllReset_Auto;
 
-            this.ParallelMuting = new Muting(3, (short)5940, (short)60, Muting.MutingInputConditions.NoPriority, 0.0m);
-            this.SeqMuting = new Muting(288000, (short)5940, (short)60, Muting.MutingInputConditions.NoPriority);
+            this.ParallelMuting = new Muting(3, 5940, 60, Muting.MutingInputConditions.NoPriority, 0.0m);
+            this.SeqMuting = new Muting(288000, 5940, 60, Muting.MutingInputConditions.NoPriority);
 
             this.AuxiliaryOutputState = new bool[5];
             this.InterlockState = new bool[2];
@@ -217,8 +217,8 @@ namespace SF_C20
 
                 ul.LogicCustomer = " 0";
                 ul.LogicComment = string.Empty;
-                System.Diagnostics.FileVersionInfo ver2 = System.Diagnostics.FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location);
-                ul.FileVersion = ver2.FileVersion;
+                System.Diagnostics.FileVersionInfo fileVersionInfo = System.Diagnostics.FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location);
+                ul.FileVersion = fileVersionInfo.FileVersion;
 
             }
         }
@@ -591,7 +591,7 @@ namespace SF_C20
             }
 
 
-            #region CHECK_20140627
+            #region Customer, comment and file version
 
             SF_C20.Common.XmlUtil.GetValue(root, "LogicCustomer", ref strlog);
             SF_C20.Common.XmlUtil.GetValue(root, "LogicComment", ref strlog);
@@ -766,7 +766,7 @@ namespace SF_C20
  
             #endregion System & Others
 
-            #region CHECK_20140627
+            #region Customer, comment and file version
             str += this.LogicCustomer;
             str += this.LogicComment;
             str += this.FileVersion;

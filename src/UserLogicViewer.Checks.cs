@@ -178,13 +178,13 @@ namespace SF_C20
             {
                 if (input)
                 {
-                    path.Opacity = 1;
-                    longPath.Opacity = 1;
+                    path.Opacity = ON_OPACITY_VALUE;
+                    longPath.Opacity = ON_OPACITY_VALUE;
                 }
                 else
                 {
-                    path.Opacity = 0;
-                    longPath.Opacity = 0;
+                    path.Opacity = OFF_OPACITY_VALUE;
+                    longPath.Opacity = OFF_OPACITY_VALUE;
                 }
             }
         }
@@ -817,7 +817,7 @@ namespace SF_C20
         /// </summary>
         /// <param name="rect">操作された端子</param>
         /// <param name="logical">端子の論理状態</param>
-        private void ReflectSimlationRedult(Rectangle rect, ref bool logical)
+        private void ReflectSimlationResult(Rectangle rect, ref bool logical)
         {
             // Each click toggles the terminal's logic state through the ref flag. The fill colour
             // changes before the simulation runs, so the terminal shows the new state even if

@@ -256,8 +256,8 @@ namespace SF_C20
 			control1_LineD = (Path)FindName("control1_LineD");
 			Output1_LineD = (Path)FindName("Output1_LineD");
 			Output2_LineD = (Path)FindName("Output2_LineD");
-			intput1_InD = (Path)FindName("intput1_InD");
-			intput1_TtextD = (TextBlock)FindName("intput1_TtextD");
+			input1_InD = (Path)FindName("input1_InD");
+			input1_TextD = (TextBlock)FindName("input1_TextD");
 			control1_InD = (Path)FindName("control1_InD");
 			HookMouse(control1_InD, control1_InD_MouseUp, control1_InD_MouseLeave, control1_InD_MouseEnter);
 			control1_TextD = (TextBlock)FindName("control1_TextD");

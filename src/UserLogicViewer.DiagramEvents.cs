@@ -75,7 +75,7 @@ namespace SF_C20
             // open the settings. Inputs In1 to In8 map in pairs onto InputUnit[0..3].Input[0..1].
             if (SimlationMode)
             {
-                ReflectSimlationRedult(input_In1, ref editLogic.InputUnit[0].Input[0]);
+                ReflectSimlationResult(input_In1, ref editLogic.InputUnit[0].Input[0]);
                 return;
             }
             input_ChangeRect1_MouseUp(sender, e);
@@ -84,7 +84,7 @@ namespace SF_C20
         {
             if (SimlationMode)
             {
-                ReflectSimlationRedult(input_In2, ref editLogic.InputUnit[0].Input[1]);
+                ReflectSimlationResult(input_In2, ref editLogic.InputUnit[0].Input[1]);
                 return;
             }
             input_ChangeRect1_MouseUp(sender, e);
@@ -99,7 +99,7 @@ namespace SF_C20
         {
             if (SimlationMode)
             {
-                ReflectSimlationRedult(input_In3, ref editLogic.InputUnit[1].Input[0]);
+                ReflectSimlationResult(input_In3, ref editLogic.InputUnit[1].Input[0]);
                 return;
             }
             input_ChangeRect2_MouseUp(sender, e);
@@ -108,7 +108,7 @@ namespace SF_C20
         {
             if (SimlationMode)
             {
-                ReflectSimlationRedult(input_In4, ref editLogic.InputUnit[1].Input[1]);
+                ReflectSimlationResult(input_In4, ref editLogic.InputUnit[1].Input[1]);
                 return;
             }
             input_ChangeRect2_MouseUp(sender, e);
@@ -123,7 +123,7 @@ namespace SF_C20
         {
             if (SimlationMode)
             {
-                ReflectSimlationRedult(input_In5, ref editLogic.InputUnit[2].Input[0]);
+                ReflectSimlationResult(input_In5, ref editLogic.InputUnit[2].Input[0]);
                 return;
             }
             input_ChangeRect3_MouseUp(sender, e);
@@ -132,7 +132,7 @@ namespace SF_C20
         {
             if (SimlationMode)
             {
-                ReflectSimlationRedult(input_In6, ref editLogic.InputUnit[2].Input[1]);
+                ReflectSimlationResult(input_In6, ref editLogic.InputUnit[2].Input[1]);
                 return;
             }
             input_ChangeRect3_MouseUp(sender, e);
@@ -147,7 +147,7 @@ namespace SF_C20
         {
             if (SimlationMode)
             {
-                ReflectSimlationRedult(input_In7, ref editLogic.InputUnit[3].Input[0]);
+                ReflectSimlationResult(input_In7, ref editLogic.InputUnit[3].Input[0]);
                 return;
             }
             input_ChangeRect4_MouseUp(sender, e);
@@ -156,7 +156,7 @@ namespace SF_C20
         {
             if (SimlationMode)
             {
-                ReflectSimlationRedult(input_In8, ref editLogic.InputUnit[3].Input[1]);
+                ReflectSimlationResult(input_In8, ref editLogic.InputUnit[3].Input[1]);
                 return;
             }
             input_ChangeRect4_MouseUp(sender, e);
@@ -181,7 +181,7 @@ namespace SF_C20
                 if (editLogic.Interlock1 != UserLogic.InterLocks1.AllReset_Manual
                     || (editLogic.Interlock1 == UserLogic.InterLocks1.AllReset_Manual && editLogic.ResetUnit[0].Select))
                 {
-                    ReflectSimlationRedult(input_Inter1_2, ref editLogic.ResetUnit[0].Input[0]);
+                    ReflectSimlationResult(input_Inter1_2, ref editLogic.ResetUnit[0].Input[0]);
                     return;
                 }
             }
@@ -197,7 +197,7 @@ namespace SF_C20
                 if (editLogic.Interlock2 != UserLogic.InterLocks2.AllReset_Auto
                     || (editLogic.Interlock2 == UserLogic.InterLocks2.AllReset_Auto && editLogic.ResetUnit[1].Select))
                 {
-                    ReflectSimlationRedult(input_Inter2_2, ref editLogic.ResetUnit[1].Input[0]);
+                    ReflectSimlationResult(input_Inter2_2, ref editLogic.ResetUnit[1].Input[0]);
                     return;
                 }
             }
@@ -254,11 +254,11 @@ namespace SF_C20
             {
                 if (control)
                 {
-                    path.Opacity = 1;
+                    path.Opacity = ON_OPACITY_VALUE;
                 }
                 else
                 {
-                    path.Opacity = 0;
+                    path.Opacity = OFF_OPACITY_VALUE;
                 }
             }
         }
@@ -280,12 +280,12 @@ namespace SF_C20
                 if (control)
                 {
                     control = false;
-                    path.Opacity = 0;
+                    path.Opacity = OFF_OPACITY_VALUE;
                 }
                 else
                 {
                     control = true;
-                    path.Opacity = 1;
+                    path.Opacity = ON_OPACITY_VALUE;
                 }
             }
         }
@@ -295,12 +295,10 @@ namespace SF_C20
         /// </summary>
         private void ShowControlLogic(short num, MouseButtonEventArgs e)
         {
-            // The mouse position is read but not used. The dialog is modal, and its control type
-            // is written back even when the dialog is cancelled.
+            // The dialog is modal, and its control type is written back even when the dialog is
+            // cancelled.
             if (!SimlationMode)
             {
-                int x = System.Windows.Forms.Control.MousePosition.X;
-                int y = System.Windows.Forms.Control.MousePosition.Y;
                 ControlSelect23 hwnd = new ControlSelect23();
                 hwnd.Owner = Window.GetWindow(this);
                 hwnd.CUnitControlType23 = editLogic.ControlUnit[num].Control;
@@ -672,23 +670,23 @@ namespace SF_C20
                 if (input[num])
                 {
                     input[num] = false;
-                    path0.Opacity = 0;
-                    longPath0.Opacity = 0;
+                    path0.Opacity = OFF_OPACITY_VALUE;
+                    longPath0.Opacity = OFF_OPACITY_VALUE;
                 }
                 else
                 {
-                    path1.Opacity = 0;
-                    longPath1.Opacity = 0;
-                    path2.Opacity = 0;
-                    longPath2.Opacity = 0;
-                    path3.Opacity = 0;
-                    longPath3.Opacity = 0;
-                    path4.Opacity = 0;
-                    longPath4.Opacity = 0;
-                    path5.Opacity = 0;
-                    longPath5.Opacity = 0;
-                    path6.Opacity = 0;
-                    longPath6.Opacity = 0;
+                    path1.Opacity = OFF_OPACITY_VALUE;
+                    longPath1.Opacity = OFF_OPACITY_VALUE;
+                    path2.Opacity = OFF_OPACITY_VALUE;
+                    longPath2.Opacity = OFF_OPACITY_VALUE;
+                    path3.Opacity = OFF_OPACITY_VALUE;
+                    longPath3.Opacity = OFF_OPACITY_VALUE;
+                    path4.Opacity = OFF_OPACITY_VALUE;
+                    longPath4.Opacity = OFF_OPACITY_VALUE;
+                    path5.Opacity = OFF_OPACITY_VALUE;
+                    longPath5.Opacity = OFF_OPACITY_VALUE;
+                    path6.Opacity = OFF_OPACITY_VALUE;
+                    longPath6.Opacity = OFF_OPACITY_VALUE;
                     // The hard-coded 7 assumes every OutputUnit Input array has at least seven
                     // entries. A shorter array throws here.
                     for (int i = 0; i < 7; i++)
@@ -697,8 +695,8 @@ namespace SF_C20
                     }
 
                     input[num] = true;
-                    path0.Opacity = 1;
-                    longPath0.Opacity = 1;
+                    path0.Opacity = ON_OPACITY_VALUE;
+                    longPath0.Opacity = ON_OPACITY_VALUE;
                 }
             }
         }

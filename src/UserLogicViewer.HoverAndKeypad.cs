@@ -245,7 +245,7 @@ namespace SF_C20
             {
                 // The highlight pair is passed in the same on/off order as the MouseLeave handler,
                 // so leaving restores exactly what entering replaced.
-                this.ChangeColor(this.EditModeButton, this.modeChangeOnButtonHighlightColorColor, this.modeChangeOffButtonHighlightColorColor);
+                this.ChangeColor(this.EditModeButton, this.modeChangeOnButtonHighlightColor, this.modeChangeOffButtonHighlightColor);
             }
         }
 
@@ -275,7 +275,7 @@ namespace SF_C20
         {
             if (!SimlationMode)
             {
-                this.ChangeColor(this.SimlationModeButton, this.modeChangeOffButtonHighlightColorColor, this.modeChangeOnButtonHighlightColorColor);
+                this.ChangeColor(this.SimlationModeButton, this.modeChangeOffButtonHighlightColor, this.modeChangeOnButtonHighlightColor);
             }
         }
 

@@ -89,10 +89,10 @@ namespace SF_C20
         private SolidColorBrush gHighlightColor = new SolidColorBrush(Color.FromArgb(255, 255, 132, 132));
 
         private SolidColorBrush modeChangeOnButtonColor = new SolidColorBrush(Color.FromArgb(255, 0, 204, 204));
-        private SolidColorBrush modeChangeOnButtonHighlightColorColor = new SolidColorBrush(Color.FromArgb(255, 20, 255, 255));
+        private SolidColorBrush modeChangeOnButtonHighlightColor = new SolidColorBrush(Color.FromArgb(255, 20, 255, 255));
 
         private SolidColorBrush modeChangeOffButtonColor = new SolidColorBrush(Color.FromArgb(255, 128, 128, 128));
-        private SolidColorBrush modeChangeOffButtonHighlightColorColor = new SolidColorBrush(Color.FromArgb(255, 167, 167, 167));
+        private SolidColorBrush modeChangeOffButtonHighlightColor = new SolidColorBrush(Color.FromArgb(255, 167, 167, 167));
 
         private SolidColorBrush modeChangeOffForeColor = new SolidColorBrush(Color.FromArgb(255, 204, 204, 204));
         private SolidColorBrush modeChangeOnForeColor = new SolidColorBrush(Color.FromArgb(255, 255, 255, 255));

@@ -107,7 +107,7 @@ namespace SF_C20
         private void GetMonitorInfo()
         {
             // ユーザロジックのクラス
-            UserLogic dayUlc = new UserLogic();
+            UserLogic settingUlc = new UserLogic();
             // ユーザロジックフリーのクラス
             UserLogic deviceInfo = new UserLogic();
 
@@ -131,7 +131,7 @@ namespace SF_C20
                     comm.OpenHandle(ComportNumber);
 
                     // ユーザロジック情報を取得する(デバイスから取得)
-                    dayUlc = comm.GetDeviceSettingLogic();
+                    settingUlc = comm.GetDeviceSettingLogic();
 
                     // エラーが無い場合
                     if (comm.ErrorType == Communication.ErrorTypes.Ok)
@@ -144,7 +144,7 @@ namespace SF_C20
                     if (comm.ErrorType == Communication.ErrorTypes.Ok)
                     {
                         // 2つの情報を結合する
-                        UserLogic combineUlc = CombineUserLogicComm(dayUlc, deviceInfo);
+                        UserLogic combineUlc = CombineUserLogicComm(settingUlc, deviceInfo);
 
                         // ウインドウを更新
                         UpdateMonitorWindow(combineUlc);
