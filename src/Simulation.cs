@@ -648,7 +648,7 @@ namespace SF_C20
         /// <returns>ORの実行フラグ</returns>
         private bool ControlSimulate_Or(UserLogic editLogic, int blockNum)
         {
-            //ARRayListの設定
+            //ArrayListの設定
             ArrayList arrayList = new ArrayList();
             arrayList = CheckConecting(editLogic, blockNum);
 
@@ -671,7 +671,7 @@ namespace SF_C20
         /// </summary>
         /// <param name="editLogic">シミュレーションデータ</param>
         /// <param name="blockNum">処理するControlユニット</param>
-        /// <returns>処理で使うARRayList</returns>
+        /// <returns>処理で使うArrayList</returns>
         private ArrayList CheckConecting(UserLogic editLogic, int blockNum)
         {
             ArrayList arrayList = new ArrayList();
