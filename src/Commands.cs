@@ -1319,36 +1319,36 @@ namespace SF_C20
                 ul.ParallelMuting.MutingInputCondition = mic;
             }
             //---------------------
-            byte[] byffer = new byte[4];
-            byte[] byffer2 = new byte[4];
-            byte[] byffer3 = new byte[4];
-            byte[] byffer4 = new byte[4];
-            byffer[0] = bytes[byteCounter++];
-            byffer2[0] = bytes[byteCounter++];
-            byffer2[1] = bytes[byteCounter++];
+            byte[] buffer = new byte[4];
+            byte[] buffer2 = new byte[4];
+            byte[] buffer3 = new byte[4];
+            byte[] buffer4 = new byte[4];
+            buffer[0] = bytes[byteCounter++];
+            buffer2[0] = bytes[byteCounter++];
+            buffer2[1] = bytes[byteCounter++];
             // Before "1.10", the 2 exit-time bytes are skipped rather than decoded.
             if (String.Compare(Settings.Default.ProgramVersion, "1.10") < 0)
                 byteCounter = (short)(byteCounter + 2);
             else
             {
-                byffer3[0] = bytes[byteCounter++];
-                byffer3[1] = bytes[byteCounter++];
+                buffer3[0] = bytes[byteCounter++];
+                buffer3[1] = bytes[byteCounter++];
             }
-            byffer4[0] = bytes[byteCounter++];
-            byffer4[1] = bytes[byteCounter++];
+            buffer4[0] = bytes[byteCounter++];
+            buffer4[1] = bytes[byteCounter++];
 
             if (String.Compare(Settings.Default.ProgramVersion, "1.10") >= 0)
-                ul.ParallelMuting.MutingSensorMaxTimeDiff = (Int16)BitConverter.ToInt32(byffer, 0);
+                ul.ParallelMuting.MutingSensorMaxTimeDiff = (Int16)BitConverter.ToInt32(buffer, 0);
             else
             {
-                ul.SeqMuting.MutingSensorMaxTimeDiff = (Int16)BitConverter.ToInt32(byffer, 0);
-                ul.ParallelMuting.MutingSensorMaxTimeDiff = (Int16)BitConverter.ToInt32(byffer, 0);
+                ul.SeqMuting.MutingSensorMaxTimeDiff = (Int16)BitConverter.ToInt32(buffer, 0);
+                ul.ParallelMuting.MutingSensorMaxTimeDiff = (Int16)BitConverter.ToInt32(buffer, 0);
             }
 
             int uuTemp = 0;
             // The valid time is treated as 0 only for the encoder's 0xFFFF sentinel.
-            if (byffer2[0] != 0xff || byffer2[1] != 0xff)
-                uuTemp = BitConverter.ToInt32(byffer2, 0);
+            if (buffer2[0] != 0xff || buffer2[1] != 0xff)
+                uuTemp = BitConverter.ToInt32(buffer2, 0);
             else uuTemp = 0;
             if (String.Compare(Settings.Default.ProgramVersion, "1.10") >= 0)
                 ul.ParallelMuting.MutingSensorMaxValidTime = (Int16)uuTemp;
@@ -1359,7 +1359,7 @@ namespace SF_C20
             }
 
             if (String.Compare(Settings.Default.ProgramVersion, "1.10") >= 0)
-                ul.ParallelMuting.MutingExitTime = (decimal)BitConverter.ToInt32(byffer3, 0) / 1000;
+                ul.ParallelMuting.MutingExitTime = (decimal)BitConverter.ToInt32(buffer3, 0) / 1000;
             else
             {
                 //  1.09以前にはExit Timeのsequence Mutingアイテムがないのでゼロに設定する。
@@ -1368,11 +1368,11 @@ namespace SF_C20
             }
 
             if (String.Compare(Settings.Default.ProgramVersion, "1.10") >= 0)
-                ul.ParallelMuting.OverrideMaxValidTime = (Int16)BitConverter.ToInt32(byffer4, 0);
+                ul.ParallelMuting.OverrideMaxValidTime = (Int16)BitConverter.ToInt32(buffer4, 0);
             else
             {
-                ul.SeqMuting.OverrideMaxValidTime = (Int16)BitConverter.ToInt32(byffer4, 0);
-                ul.ParallelMuting.OverrideMaxValidTime = (Int16)BitConverter.ToInt32(byffer4, 0);
+                ul.SeqMuting.OverrideMaxValidTime = (Int16)BitConverter.ToInt32(buffer4, 0);
+                ul.ParallelMuting.OverrideMaxValidTime = (Int16)BitConverter.ToInt32(buffer4, 0);
             }
 
             // From "1.10" on, the sequential settings come from their own block at 206, read in
@@ -1397,29 +1397,29 @@ namespace SF_C20
 
                 byteCounter++;
 
-                byffer2[0] = bytes[byteCounter++];
-                byffer2[1] = bytes[byteCounter++];
+                buffer2[0] = bytes[byteCounter++];
+                buffer2[1] = bytes[byteCounter++];
 
                 byteCounter = (short)(byteCounter + 2);
 
-                byffer4[0] = bytes[byteCounter++];
-                byffer4[1] = bytes[byteCounter++];
+                buffer4[0] = bytes[byteCounter++];
+                buffer4[1] = bytes[byteCounter++];
 
-                byffer[0] = bytes[byteCounter++];
-                byffer[1] = bytes[byteCounter++];
-                byffer[2] = bytes[byteCounter++];
-                byffer[3] = bytes[byteCounter++];
+                buffer[0] = bytes[byteCounter++];
+                buffer[1] = bytes[byteCounter++];
+                buffer[2] = bytes[byteCounter++];
+                buffer[3] = bytes[byteCounter++];
 
-                if (byffer2[0] != 0xff || byffer2[1] != 0xff)
-                    ul.SeqMuting.MutingSensorMaxValidTime = (Int16)BitConverter.ToInt32(byffer2, 0);
+                if (buffer2[0] != 0xff || buffer2[1] != 0xff)
+                    ul.SeqMuting.MutingSensorMaxValidTime = (Int16)BitConverter.ToInt32(buffer2, 0);
                 else
                     ul.SeqMuting.MutingSensorMaxValidTime = 0x0000;
 
-                ul.SeqMuting.OverrideMaxValidTime = (Int16)BitConverter.ToInt32(byffer4, 0);
+                ul.SeqMuting.OverrideMaxValidTime = (Int16)BitConverter.ToInt32(buffer4, 0);
 
                 // Only the 0xFFFFFFFF sentinel decodes as a time difference of 0.
-                if (byffer[0] != 0xff || byffer[1] != 0xff || byffer[2] != 0xff || byffer[3] != 0xff)
-                    ul.SeqMuting.MutingSensorMaxTimeDiff = BitConverter.ToInt32(byffer, 0);
+                if (buffer[0] != 0xff || buffer[1] != 0xff || buffer[2] != 0xff || buffer[3] != 0xff)
+                    ul.SeqMuting.MutingSensorMaxTimeDiff = BitConverter.ToInt32(buffer, 0);
                 else
                     ul.SeqMuting.MutingSensorMaxTimeDiff = 0x0000;
             }

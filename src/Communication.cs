@@ -345,7 +345,7 @@ namespace SF_C20
         public UserLogic GetControllerStatus()
         {
             byte[] rcvData = new byte[64];
-            UserLogic tmpDate;
+            UserLogic tmpData;
             bool nomalEnd = false;
 
             //------------------
@@ -357,10 +357,10 @@ namespace SF_C20
             // On failure null is returned and ErrorType says why.
             if (nomalEnd)
             {
-                tmpDate = com.AnalyzeControllerStatus(rcvData);
+                tmpData = com.AnalyzeControllerStatus(rcvData);
             }
             else return null;
-            return tmpDate;
+            return tmpData;
         }
         /// <summary>
         /// 初期状態コントローラ状態取得コマンド
@@ -368,7 +368,7 @@ namespace SF_C20
         public UserLogic GetControllerInitialStatus()
         {
             byte[] rcvData = new byte[64];
-            UserLogic tmpDate;
+            UserLogic tmpData;
             bool nomalEnd = false;
 
             //------------------
@@ -379,11 +379,11 @@ namespace SF_C20
 
             if (nomalEnd)
             {
-                tmpDate = com.AnalyzeInitialControllerStatus(rcvData);
+                tmpData = com.AnalyzeInitialControllerStatus(rcvData);
             }
             else return null;
 
-            return tmpDate;
+            return tmpData;
         }
         /// <summary>
         /// ユーザーロジック取得（全履歴取得）
@@ -392,7 +392,7 @@ namespace SF_C20
         {
             // Holds the four received frames joined into one 256-byte block.
             byte[] rcvData = new byte[256];
-            UserLogic[] tmpDate = new UserLogic[5];
+            UserLogic[] tmpData = new UserLogic[5];
             ErrorType = ErrorTypes.Ng;
 
             //1ターンは作成
@@ -413,18 +413,18 @@ namespace SF_C20
                 rcvData = GetSettingHistoryCommonFunction(tm[i], ref nomalEnd);
                 if (nomalEnd)
                 {
-                    tmpDate[i] = com.AnalyzeUserLogicCommand(rcvData);
+                    tmpData[i] = com.AnalyzeUserLogicCommand(rcvData);
                 }
                 else return null;
             }
-            return tmpDate;
+            return tmpData;
         }
         /// <summary>
         /// ユーザーロジック取得（最新の履歴取得）
         /// </summary>
         public UserLogic GetLatestSettingHistory()
         {
-            UserLogic tmpDate;
+            UserLogic tmpData;
             bool nomalEnd = false;
 
             //------------------
@@ -436,17 +436,17 @@ namespace SF_C20
 
             if (nomalEnd)
             {
-                tmpDate = com.AnalyzeUserLogicCommand(rcvData);
+                tmpData = com.AnalyzeUserLogicCommand(rcvData);
             }
             else return null;
-            return tmpDate;
+            return tmpData;
         }
         /// <summary>
         /// 初期状態の動作設定（ボディー部の動作設定内容）
         /// </summary>
         public UserLogic GetDeviceSettingLogic()
         {
-            UserLogic tmpDate;
+            UserLogic tmpData;
             bool nomalEnd = false;
 
             //------------------
@@ -458,17 +458,17 @@ namespace SF_C20
 
             if (nomalEnd)
             {
-                tmpDate = com.AnalyzeUserLogicCommand(rcvData);
+                tmpData = com.AnalyzeUserLogicCommand(rcvData);
             }
             else return null;
-            return tmpDate;
+            return tmpData;
         }
         /// <summary>
         /// モジュールI/F取得
         /// </summary>
         public PlcCommSetting GetPlcCommSetting()
         {
-            PlcCommSetting tmpDate;
+            PlcCommSetting tmpData;
             bool nomalEnd = false;
 
             //------------------
@@ -480,11 +480,11 @@ namespace SF_C20
 
             if (nomalEnd)
             {
-                tmpDate = com.AnalyzePlcCommCommand(rcvData);
+                tmpData = com.AnalyzePlcCommCommand(rcvData);
 
             }
             else return null;
-            return tmpDate;
+            return tmpData;
         }
         /// <summary>
         /// パスワードを４桁で取得する。

@@ -120,10 +120,10 @@ namespace SF_C20
             }
 
             // Comment and customer text differences also share one flag.
-            string inverc = string.Empty + ComparisonBaseOfEdit(baseLogic.LogicComment, editLogic.LogicComment)
+            string commentDifference = string.Empty + ComparisonBaseOfEdit(baseLogic.LogicComment, editLogic.LogicComment)
                                          + ComparisonBaseOfEdit(baseLogic.LogicCustomer, editLogic.LogicCustomer);
 
-            if (inverc.IndexOf("1") != -1)
+            if (commentDifference.IndexOf("1") != -1)
             {
                 logic = logic + "1,";
             }

@@ -850,27 +850,27 @@ namespace SF_C20
             // Connected input units are collected in index order. Any count other than 2 or 3,
             // including none, gives false.
             bool bIpsFlag = false;
-            ArrayList una = new ArrayList();
+            ArrayList connectedUnits = new ArrayList();
 
             //接続識別
             for (int i = 0; i < editLogic.InputUnit.Length; i++)
             {
                 if (editLogic.ControlUnit[blockNum].Input[i])
                 {
-                    una.Add(editLogic.InputUnit[i]);
+                    connectedUnits.Add(editLogic.InputUnit[i]);
                 }
             }
 
             //一接続・・・一接続ではインプットの影響を受けないためfalseを返す
-            if (una.Count == 1)
+            if (connectedUnits.Count == 1)
             {
                 bIpsFlag = false;
             }
             //二接続・・・セレクトキーが左の場合
-            else if (una.Count == 2)
+            else if (connectedUnits.Count == 2)
             {
-                InputUnit u0 = una[0] as InputUnit;
-                InputUnit u1 = una[1] as InputUnit;
+                InputUnit u0 = connectedUnits[0] as InputUnit;
+                InputUnit u1 = connectedUnits[1] as InputUnit;
                 // Puts the KeySelect unit in u0. If neither unit is KeySelect, the two are just
                 // swapped.
                 if (!(u0.Control == InputUnit.ControlTypes.KeySelect))
@@ -891,16 +891,16 @@ namespace SF_C20
                     bIpsFlag = false;
                 }
             }
-            else if (una.Count == 3)
+            else if (connectedUnits.Count == 3)
             {
                 bool bKey1 = false;
                 bool bKey2 = false;
 
                 InputUnit[] u = new InputUnit[3];
                 //左摸から通常入力、KEY1、KEY2にあてる
-                for (int j = 0; j < una.Count; j++)
+                for (int j = 0; j < connectedUnits.Count; j++)
                 {
-                    InputUnit u0 = una[j] as InputUnit;
+                    InputUnit u0 = connectedUnits[j] as InputUnit;
                     if (u0.Control == InputUnit.ControlTypes.KeySelect)
                     {
                         // Moves the KeySelect unit to the middle slot so u[0] and u[2] are the
@@ -909,8 +909,8 @@ namespace SF_C20
                         {
                             case 0:
                             case 2:
-                                una[j] = una[1];
-                                una[1] = u0;
+                                connectedUnits[j] = connectedUnits[1];
+                                connectedUnits[1] = u0;
                                 break;
                             default:
                                 break;
@@ -925,7 +925,7 @@ namespace SF_C20
                 }
                 for (int j = 0; j < u.Length; j++)
                 {
-                    u[j] = una[j] as InputUnit;
+                    u[j] = connectedUnits[j] as InputUnit;
                 }
 
                 // u[1] is the key unit, and its Output is true only for raw (H,L). A key at (L,H)
