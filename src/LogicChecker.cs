@@ -121,7 +121,7 @@ namespace SF_C20
 
             // Comment and customer text differences also share one flag.
             string commentDifference = string.Empty + ComparisonBaseOfEdit(baseLogic.LogicComment, editLogic.LogicComment)
-                                         + ComparisonBaseOfEdit(baseLogic.LogicCustomer, editLogic.LogicCustomer);
+                                                    + ComparisonBaseOfEdit(baseLogic.LogicCustomer, editLogic.LogicCustomer);
 
             if (commentDifference.IndexOf("1") != -1)
             {
